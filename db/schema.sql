@@ -139,3 +139,8 @@ returns double precision language sql as $$
     values (p_licence, p_section, p_ptnno, p_tranno, p_ymid, p_narration, p_amount, p_source, p_posted)
     returning amount::double precision;
 $$;
+
+-- order of a weekday name (Monday = 1), to list visiting days in week order
+create function weekday_no(day text) returns int immutable language sql as $$
+    select array_position(array['Monday','Tuesday','Wednesday','Thursday','Friday','Saturday','Sunday'], day);
+$$;

@@ -20,7 +20,7 @@ public partial class hospital_booking_grid : System.Web.UI.Page
                 + " from adm_doctor d join adm_department t on t.dept_code = d.dept_code cross join adm_hospital h"
                 + " join adm_doctor_vtime v on v.odid = d.odid cross join lateral (values (1, v.first_vtime), (2, v.second_vtime)) as x(n, vtime)"
                 + " order by t.deptname, d.docname,"
-                + " array_position(array['Monday','Tuesday','Wednesday','Thursday','Friday','Saturday','Sunday'], v.visingd::text), x.n";
+                + " weekday_no(v.visingd), x.n";
             gv_doctors.DataSource = objcon.Fn_Populate_Datagrid(qry, "doctors", clsCommon.createDBCon());
             gv_doctors.DataBind();
         }

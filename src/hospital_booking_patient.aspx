@@ -217,6 +217,68 @@
                                             </td>
                                         </tr>
                                         <tr>
+                                            <td align="left" colspan="2">
+                                                <table id="verify" runat="server" border="0" cellpadding="0" cellspacing="0" style="width: 100%">
+                                                    <tr>
+                                                        <td align="right" style="width: 30%">
+                                                            <asp:Label ID="lbl_confirm_1" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Maroon">Doctor's Details</asp:Label>
+                                                        </td>
+                                                        <td style="width: 70%">
+                                                        </td>
+                                                    </tr>
+                                                    <tr>
+                                                        <td align="right" style="width: 30%">
+                                                            <span style="font-size: 8pt; font-family: Verdana; color: #0000cc;">Department :</span>
+                                                        </td>
+                                                        <td align="left" style="width: 70%">
+                                                            <asp:Label ID="lbldeptname" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                        </td>
+                                                    </tr>
+                                                    <tr>
+                                                        <td align="right" style="width: 30%">
+                                                            <span style="font-size: 8pt; font-family: Verdana; color: #0000cc;">Degree :</span>
+                                                        </td>
+                                                        <td align="left" style="width: 70%">
+                                                            <asp:Label ID="lbldocdegre" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                        </td>
+                                                    </tr>
+                                                    <tr>
+                                                        <td align="right" style="width: 30%">
+                                                            <span style="font-size: 8pt; font-family: Verdana; color: #0000cc;">Experience :</span>
+                                                        </td>
+                                                        <td align="left" style="width: 70%">
+                                                            <asp:Label ID="lbldocexp" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                        </td>
+                                                    </tr>
+                                                    <tr id="tr_doc_optm" runat="server">
+                                                        <td align="right" style="width: 30%">
+                                                            <span style="font-size: 8pt; font-family: Verdana; color: #0000cc;">Visiting Time :</span>
+                                                        </td>
+                                                        <td align="left" style="width: 70%">
+                                                            <asp:Label ID="lbldocoptime" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                        </td>
+                                                    </tr>
+                                                    <tr id="tr_doc_actv_days" runat="server">
+                                                        <td align="right" style="width: 30%">
+                                                            <span style="font-size: 8pt; font-family: Verdana; color: #0000cc;">Visiting Days :</span>
+                                                        </td>
+                                                        <td align="left" style="width: 70%">
+                                                            <asp:Label ID="lbldocactvdays" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                        </td>
+                                                    </tr>
+                                                    <tr>
+                                                        <td style="width: 30%">
+                                                        </td>
+                                                        <td align="left" style="width: 70%">
+                                                            <asp:Label ID="lbldoctotfees" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                            <asp:Label ID="lbldoctotfees1" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                            <asp:Label ID="lbldoctotfees2" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"></asp:Label>
+                                                        </td>
+                                                    </tr>
+                                                </table>
+                                            </td>
+                                        </tr>
+                                        <tr>
                                             <td align="right" style="width: 30%">
                                                 <span style="font-size: 8pt; font-family: Verdana; color: #0000cc;">Patient's Name :</span>
                                             </td>
@@ -327,6 +389,9 @@
                                                                     </tr>
                                                                 </table>
                                                                         <asp:Label ID="lbltime" runat="server" Font-Bold="False" 
+                                                    Font-Names="Verdana" Font-Size="8pt" ForeColor="Red"
+                                                    Width="90%"></asp:Label>
+                                                                        <asp:Label ID="lbl_sptime" runat="server" Font-Bold="False"
                                                     Font-Names="Verdana" Font-Size="8pt" ForeColor="Red"
                                                     Width="90%"></asp:Label>
                                             </td>
@@ -497,7 +562,16 @@
                                             </td>
                                         </tr>
                                         <tr>
+                                            <td style="width: 30%">
+                                            </td>
+                                            <td align="left" style="width: 70%">
+                                                <asp:CheckBox ID="chk_prev_patientinfo" runat="server" Text="Use Previous Patient's Information" AutoPostBack="True"
+                                                    OnCheckedChanged="chk_prev_patientinfo_CheckedChanged" Font-Names="Verdana" Font-Size="8pt" ForeColor="Maroon" />
+                                            </td>
+                                        </tr>
+                                        <tr>
                                             <td align="right" style="width: 30%">
+                                                <asp:RadioButton ID="rb_terms" runat="server" Font-Names="Courier New Baltic" Font-Size="10pt" ForeColor="Navy" />
                                                 <asp:CheckBox ID="chk_terms" runat="server" Checked="true" Font-Bold="False" Font-Names="Courier New Baltic" Font-Size="10pt" ForeColor="Navy" /></td>
                                                                                 <td align="left" style="height: 20px; width: 98%;" valign="middle">
                                         <asp:HyperLink ID="hlk_terms" runat="server" NavigateUrl="~/Terms and conditions.aspx"
@@ -507,6 +581,7 @@
                                         <tr>
                                             <td align="left" colspan="2" style="height: 20px; width: 98%;" valign="middle">
                                                 <asp:Label ID="lblmsg" runat="server" CssClass="fieldname" Font-Bold="False" Font-Names="Courier New Baltic" Font-Size="10pt" ForeColor="Red" Width="96%" Height="20px"></asp:Label>
+                                                <asp:Label ID="lblmsg1" runat="server" CssClass="fieldname" Font-Bold="False" Font-Names="Courier New Baltic" Font-Size="10pt" ForeColor="Red" Width="96%"></asp:Label>
                                             </td>
                                         </tr>
                                         <tr>
@@ -593,6 +668,16 @@
                                                     OnClick="btn_due_clearance_Click" />
                                             </td>
                                         </tr>
+                                        <tr>
+                                            <td align="left" colspan="2">
+                                                <div id="divtag" runat="server" visible="false">
+                                                    <asp:Label ID="lbl_due_pay" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="#0000cc">Due Paid :</asp:Label>
+                                                    <asp:TextBox ID="txt_pay_due" runat="server" CssClass="Form_fields" Width="62px"></asp:TextBox>
+                                                    <asp:Label ID="lbl_pay_due" runat="server" Font-Names="Verdana" Font-Size="8pt" ForeColor="DarkSlateBlue">Record the due as paid</asp:Label>
+                                                    <asp:Button ID="chk_clearance" runat="server" Text="Clear Due" Font-Names="Verdana" Font-Size="8pt" OnClick="chk_clearance_Click" />
+                                                </div>
+                                            </td>
+                                        </tr>
                                     </table>
                                 </td>
                             </tr>
@@ -606,6 +691,18 @@
 										<asp:LinkButton ID="hyp_print" ToolTip="Take a print out of your ticket." runat="server"
                                         CssClass="font" Font-Bold="True" Font-Size="9pt" ForeColor="Red"
                                         Font-Names="Verdana" OnClick="lkprint_Click">Print Ticket</asp:LinkButton>
+                                    <asp:HiddenField ID="puid" runat="server" />
+                                    <asp:HiddenField ID="pageidno" runat="server" />
+                                    <asp:HiddenField ID="details" runat="server" />
+                                    <table border="0" cellpadding="0" cellspacing="0" style="width: 100%; font-size: 8pt; font-family: Verdana;">
+                                        <tr>
+                                            <td align="left">
+                                                <asp:Label ID="tbl_doctorname" runat="server"></asp:Label>
+                                                <asp:Label ID="tbl_visiting_day" runat="server"></asp:Label>
+                                                <asp:Label ID="tbl_visiting_time" runat="server"></asp:Label>
+                                            </td>
+                                        </tr>
+                                    </table>
                                 </td>
                             </tr>
                         </table>

@@ -24,6 +24,9 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     clsDoctorInfo objdoc = new clsDoctorInfo();
     clsAddPatient objp = new clsAddPatient();
     objLogin objlogin = new objLogin();
+    objLogin objlgn = new objLogin();
+    string locdbcon = clsCommon.createDBCon();
+    string Licence = System.Configuration.ConfigurationManager.AppSettings["Licence"];
 
     string encPid;
     string encOdid;
@@ -103,10 +106,10 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
     protected void dg3_edit(object sender, DataGridCommandEventArgs e)
     {
-        if (e.CommandSource is ImageButton)
+        if (e.CommandSource is LinkButton)
         {
-            Session["odid"] = e.Item.Cells[9].Text;
-            dohere(Convert.ToInt32(e.Item.Cells[9].Text));
+            Session["odid"] = Datagrid3.DataKeys[e.Item.ItemIndex].ToString();
+            dohere(Convert.ToInt32(Datagrid3.DataKeys[e.Item.ItemIndex]));
 
         }
     }
@@ -393,6 +396,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         string odid = Session["StrDcode"].ToString();
         string bookdate = objadms.getdateddMM1(txtbookdate.Text);
         string time = Session["time"].ToString();
+        chkdoctorfees();
     }
 
 
@@ -403,6 +407,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         rb_s_time.Checked = false;
         txtbookdate.Text = ((DateTime)Calendar1.SelectedDate).ToString("dd/MM/yyyy");
         lkcheckavldate.Visible = true;
+        tr_book_time.Visible = true;
         Calendar1.Visible = false;
         chk_prev_patientinfo.Enabled = false;
     }
@@ -563,6 +568,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     string d = Session["date"].ToString();
                     string tm1 = Session["time"].ToString();
                     string dpt = Session["StrDeptcode"].ToString();
+                    Datagrid3.DataSource = doctorgrid(dpt, d, tm1);
                     Datagrid3.DataBind();
                     string value = Session["docid"].ToString();
                     button1_Click(value);
@@ -588,6 +594,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 {
                     string dt = txtbookdate.Text;
                     string tm1 = lbltime.Text;
+                    Datagrid3.DataSource = doctorgrid(Session["StrDeptcode"].ToString(), objadms.getdateddMM1(dt), tm1);
                     Datagrid3.DataBind();
 
                     if (t == "yes")
@@ -697,6 +704,16 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             return Session["StrPid"].ToString();
         }
         return null;
+    }
+
+    /// <summary>
+    /// This function puts the transaction number on the patient's latest transaction.
+    /// </summary>
+    /// <param name="tranno"></param>
+    protected void uptran(double tranno)
+    {
+        objcon.Exefunc("update adm_ymaster set tranno = " + Convert.ToInt32(tranno) + " where ymid in(select max(ymid) from adm_ymaster where ptnno='"
+            + Convert.ToInt32(Session["StrPid"]) + "')", locdbcon);
     }
 
     /// <summary>
@@ -828,7 +845,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 chk_terms.Visible = true;
                 btnsubmit.Visible = true;
 
-                Datagrid3.EditItemIndex = rw;
+                Datagrid3.SelectedIndex = rw;
             }
             catch (Exception ex)
             { }
@@ -956,7 +973,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             additional_due_amt = 0.0;
         if (additional_due_amt > 0.0)
         {
-            lbl_final_msg.Text = "* Jaltabex has detected that the entered patient's information is not valid. So, " + lbl_currency2.Text + " " + objcom.numFormat(additional_due_amt.ToString(),locdbcon) + " is added here. After getting it from patient's address, make him/her an " + lbl_currency2.Text + "  " + objcom.numFormat(final_profit_amt.ToString(),locdbcon) + " paid patient";
+            lbl_final_msg.Text = objcom.numFormat(additional_due_amt.ToString(), locdbcon);
+            lblmsg.Text = "* Jaltabex has detected that the entered patient's information is not valid. So, " + lbl_currency2.Text + " " + objcom.numFormat(additional_due_amt.ToString(),locdbcon) + " is added here. After getting it from patient's address, make him/her an " + lbl_currency2.Text + "  " + objcom.numFormat(final_profit_amt.ToString(),locdbcon) + " paid patient";
             lbl_final_msg.Visible = true;
             btn_due_clearance.Visible = true;
             lbl_currency2.Text = objadms.Financial().Tables[0].Rows[0][0].ToString();
@@ -1004,7 +1022,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         ConnectDb objcon = new ConnectDb();
         DataTable dt = objcon.Fn_Populate_Datagrid("select dept_code from adm_department where deptname ='" + Datagrid3.Items[Datagrid3.SelectedIndex].Cells[1].Text.Replace("'", "''") + "'", "Dept",aa).Tables["Dept"];
         Session["StrDeptcode"] = dt.Rows[0][0].ToString();
-        Session["docid"] = Datagrid3.DataKeys[Datagrid3.SelectedItemIndex].ToString();
+        Session["docid"] = Datagrid3.DataKeys[Datagrid3.SelectedIndex].ToString();
         string pid = Session["StrPid"].ToString();
         string purpose = Session["StrPurpose"].ToString();
         if (purpose == "Consultation")
@@ -1500,7 +1518,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     protected void gv_edit(object sender, GridViewEditEventArgs e)
     {
         int T = Convert.ToInt32(e.NewEditIndex);
-        string odid = gv_visitDT_existing.Rows[T].Cells[4].Text;
+        string odid = Session["odid"].ToString();
         string optime = gv_visitDT_existing.Rows[T].Cells[3].Text;
         string date = gv_visitDT_existing.Rows[T].Cells[2].Text;
 
@@ -1518,6 +1536,70 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         jss += "</script>";
         Page.RegisterClientScriptBlock("detailsp", jss);
         gv_visitDT_existing.SelectedIndex = e.NewEditIndex;
+    }
+
+    /// <summary>
+    ///*********************************************
+    /// This function lists the doctors of the department in the doctor grid
+    /// (by name): degree, experience, fees with the currency, leave dates and
+    /// availability on the booking date (MM/dd/yyyy) at the visiting time.
+    /// *********************************************
+    /// </summary>
+    protected DataSet doctorgrid(string dpt, string date, string time)
+    {
+        string dt = "to_date('" + date.Replace("'", "''") + "', 'MM/DD/YYYY')";
+        string qry = "select d.odid, d.docname, t.deptname, d.docdegree, d.docexp, h.currency || d.docfees as docfees,"
+            + " coalesce(to_char(d.leavefrom, 'DD/MM/YYYY') || ' - ' || to_char(d.leaveto, 'DD/MM/YYYY'), '') as availdate,"
+            + " case when coalesce(" + dt + " between d.leavefrom and d.leaveto, false) then 'On Leave'"
+            + " when (select count(*) from adm_appointment a where a.odid = d.odid and a.bookdate = " + dt
+            + " and a.booktime = '" + time.Replace("'", "''") + "') >= d.noofpatient then 'Full' else d.docstatus end as avail"
+            + " from adm_doctor d join adm_department t on t.dept_code = d.dept_code cross join adm_hospital h"
+            + " where d.dept_code = '" + dpt.Replace("'", "''") + "' order by d.docname, d.odid";
+        return objcon.Fn_Populate_Datagrid(qry, "doctors", locdbcon);
+    }
+
+    /// <summary>
+    ///*********************************************
+    /// This function shows the visiting days of the doctor with the
+    /// 1st and 2nd visiting time, to book one of them.
+    /// *********************************************
+    /// </summary>
+    /// <param name="odid"></param>
+    protected void dohere(int odid)
+    {
+        string qry = "select d.docname, v.visingd, v.first_vtime as \"first_Vtime\", v.second_vtime as \"second_Vtime\""
+            + " from adm_doctor_vtime v join adm_doctor d on d.odid = v.odid where v.odid = " + odid + " order by weekday_no(v.visingd)";
+        DataSet ds = objcon.Fn_Populate_Datagrid(qry, "visit", locdbcon);
+        gv_visitDT_existing.DataSource = ds;
+        gv_visitDT_existing.DataBind();
+        if (ds.Tables["visit"].Rows.Count == 0)
+        {
+            lblmsg_grid.Visible = true;
+            lblmsg_grid.Text = "No visiting day found";
+        }
+    }
+
+    /// <summary>
+    /// Clears the amounts kept in the view state once the booking is saved.
+    /// </summary>
+    protected void viewstate()
+    {
+        ViewState["final_profit_amt"] = null;
+        ViewState["final_amt"] = null;
+    }
+
+    /// <summary>
+    /// Stores the ticket of the booking, to print it (prn_format1.aspx).
+    /// </summary>
+    /// <param name="con"></param>
+    /// <param name="ticket"></param>
+    /// <param name="ary">event names</param>
+    /// <param name="apptid"></param>
+    protected void saveBlob(string con, string ticket, string[] ary, int apptid)
+    {
+        objcon.Exefunc("insert into adm_blob (apptid, accountpid, eventtype, event1, event2, ticket) values (" + apptid + ", "
+            + Convert.ToInt32(Session["StrPid"]) + ", '" + Convert.ToString(Session["blob_eventType"]).Replace("'", "''") + "', '"
+            + ary[0] + "', '" + ary[1] + "', '" + ticket.Replace("'", "''") + "')", con);
     }
 
     public string getDetails(int detailsnumber)

@@ -1,4 +1,5 @@
 """Drives the running site (start.sh) over HTTP, posting forms back as a browser does."""
+import datetime
 import re
 from html.parser import HTMLParser
 
@@ -83,6 +84,17 @@ def choose(grid_page, doctor, day, time):
             target, argument = re.search(r"__doPostBack\(&#39;(.*?)&#39;,&#39;(.*?)&#39;\)", row).groups()
             return grid_page.post(target, argument)
     raise AssertionError("no row for %s %s %s" % (doctor, day, time))
+
+
+def next_date(weekday):
+    """The booking date the doctor choice sets for a weekday (0 = Monday), as the page shows it."""
+    today = datetime.date.today()
+    return (today + datetime.timedelta(days=(weekday - today.weekday() + 6) % 7 + 1)).strftime("%d/%m/%Y")
+
+
+def booking(uid="amina", password="amina123", doctor="Dr. Diana Dale", day="Tuesday", time="03:00 PM"):
+    """Signs in, chooses the doctor's visiting day and time, and returns the booking page."""
+    return choose(login(uid, password), doctor, day, time)
 
 
 @pytest.fixture

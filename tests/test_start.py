@@ -1,13 +1,14 @@
 """Jobs 1 and 2: sign in, choose a doctor."""
-from conftest import BASE, Page, choose, login
+import requests
+
+from conftest import BASE, Page, booking, login, next_date
 
 
 def test_sign_in_sets_cookies_and_opens_doctor_choice(amina):
     assert amina.url.endswith("hospital_booking_grid.aspx")
     assert "Welcome, Amina Rahman" in amina.text
     assert "Dr. Aaron Abbott" in amina.text
-    patient = amina.http.cookies.get("patient")
-    assert "ptnid=1" in patient
+    assert "ptnid=1" in amina.http.cookies.get("patient")
     assert "user=" not in amina.http.cookies.get("username")
 
 
@@ -24,12 +25,13 @@ def test_wrong_password_shows_message():
 
 
 def test_doctor_choice_needs_sign_in():
-    import requests
     http = requests.Session()
-    page = Page(http, http.get(BASE + "hospital_booking_grid.aspx"))
-    assert page.url.endswith("login.aspx")
+    assert Page(http, http.get(BASE + "hospital_booking_grid.aspx")).url.endswith("login.aspx")
 
 
-def test_choosing_a_doctor_opens_the_booking_page(amina):
-    page = choose(amina, "Dr. Diana Dale", "Tuesday", "03:00 PM")
+def test_choosing_a_doctor_sets_the_booking_and_opens_the_booking_page():
+    page = booking(doctor="Dr. Diana Dale", day="Thursday", time="09:00 AM")
     assert page.url.endswith("hospital_booking_patient.aspx")
+    assert page.label("lbldocname") == "Dr. Diana Dale"
+    assert page.label("lbldocoptime") == "09:00 AM"
+    assert page.value("txtbookdate") == next_date(3)

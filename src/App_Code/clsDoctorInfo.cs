@@ -29,7 +29,7 @@ namespace Edu.com.Demo
         {
             string dt = "to_date('" + Convert.ToDateTime(bookdate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "', 'MM/DD/YYYY')";
             string qry = "select d.docname, t.deptname, h.currency, d.docdegree, d.docexp, d.docfees,"
-                + " (select string_agg(v.visingd, ', ' order by array_position(array['Monday','Tuesday','Wednesday','Thursday','Friday','Saturday','Sunday'], v.visingd::text))"
+                + " (select string_agg(v.visingd, ', ' order by weekday_no(v.visingd))"
                 + " from adm_doctor_vtime v where v.odid = d.odid) as avldays,"
                 + " case when coalesce(" + dt + " between d.leavefrom and d.leaveto, false) then 'On Leave' else d.docstatus end as avl,"
                 + " (select count(*) from adm_doctor o where o.dept_code = d.dept_code and (o.docname, o.odid) < (d.docname, d.odid)) as rw"
