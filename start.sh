@@ -49,6 +49,8 @@ http {
     server {
         listen 127.0.0.1:8080;
         root $ROOT/src;
+        location ~* \.(png|gif|jpg|js|css)\$ {
+        }
         location / {
             fastcgi_pass 127.0.0.1:9100;
             include /etc/nginx/fastcgi_params;

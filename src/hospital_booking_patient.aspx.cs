@@ -1049,7 +1049,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         if (Request.QueryString["realod"] == "uesr")
         {
             string aa = clsCommon.createDBCon();
-            time = objlogin.Decrypt(encTimeAppointment, aa);
+            time = objlogin.Decrypt(Request.QueryString["etime"], aa);
             txtbookdate.Text = Request.QueryString["date"];
             bookdate = objadms.getdateddMM1(txtbookdate.Text);
         }

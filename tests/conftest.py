@@ -1,6 +1,8 @@
 """Drives the running site (start.sh) over HTTP, posting forms back as a browser does."""
 import datetime
+import os
 import re
+import subprocess
 from html.parser import HTMLParser
 
 import pytest
@@ -37,7 +39,10 @@ class _Form(HTMLParser):
             self.data[self._area] += data
 
     def handle_endtag(self, tag):
-        if tag == "textarea":
+        if tag == "textarea" and self._area:
+            # a browser drops the newline that follows <textarea>
+            value = self.data[self._area]
+            self.data[self._area] = value[2:] if value.startswith("\r\n") else value
             self._area = None
 
 
@@ -90,6 +95,18 @@ def next_date(weekday):
     """The booking date the doctor choice sets for a weekday (0 = Monday), as the page shows it."""
     today = datetime.date.today()
     return (today + datetime.timedelta(days=(weekday - today.weekday() + 6) % 7 + 1)).strftime("%d/%m/%Y")
+
+
+def pick_date(page, date, calendar="Calendar1"):
+    """Clicks a day of an asp:Calendar (its argument counts days from 2000-01-01)."""
+    return page.post(calendar, str((date - datetime.date(2000, 1, 1)).days))
+
+
+def sql(query):
+    """One value from the site's database (start.sh's cluster)."""
+    out = subprocess.run(["psql", "-tA", "-h", "127.0.0.1", "-p", "55432", "-U", "hosp", "-d", "hospital", "-c", query],
+                         env=dict(os.environ, PGPASSWORD="hosp_local_pw"), capture_output=True, text=True, check=True)
+    return out.stdout.strip()
 
 
 def booking(uid="amina", password="amina123", doctor="Dr. Diana Dale", day="Tuesday", time="03:00 PM"):
