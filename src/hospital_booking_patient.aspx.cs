@@ -552,6 +552,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     lblmsg_grid.Text = "";
                     panel_new.Visible = false;
                     tbl_confirm.Visible = false;
+                    btn_due_clearance.Visible = false;
                     lbltime.Visible = false;
                     lbltime.Text = "";
                     lbl_sptime.Visible = false;

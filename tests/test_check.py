@@ -15,6 +15,7 @@ def test_check_shows_the_fee_total_and_keeps_submit():
     assert page.label("lblfeesamt") == "400.00"
     assert page.label("lblmsg") == ""
     assert 'id="btnsubmit"' in page.text
+    assert 'id="btn_due_clearance"' not in page.text  # no due
 
 
 def test_full_doctor_charge_copies_the_total_and_clears_it_when_unticked():
