@@ -322,6 +322,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 txtage.Text = resale[0].sex;
                 txtpaddr.Text = resale[0].maritalst;
                 txtpid.Text = "PTN" + resale[0].diag;
+                rb_male.Checked = rb_female.Checked = false;
                 if (resale[0].nid == "MALE")
                 {
                     rb_male.Checked = true;
@@ -640,6 +641,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                             pphno.Text = last.diag;
                             txtage.Text = last.tms2000;
                             txtpaddr.Text = last.tms3000;
+                            rb_male.Checked = rb_female.Checked = false;
                             if (last.temp == "MALE")
                             {
                                 rb_male.Checked = true;
@@ -895,6 +897,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                         txtpname.Enabled = false;
 
                     txtage.Text = objadms.getagemmdd(resale[0].ptd); // change return in mmdd
+                    rb_male.Checked = rb_female.Checked = false;
                     if (resale[0].nid == "MALE")
                     {
                         rb_male.Checked = true;
@@ -910,6 +913,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     pphno.Text = resale[0].ptnphone;
                     txtage.Text = objadms.getagemmdd(resale[0].ptd);  // change return in mmdd
                     txtpaddr.Text = resale[0].ptnaddr;
+                    rb_male.Checked = rb_female.Checked = false;
                     if (resale[0].ptngender == "MALE")
                     {
                         rb_male.Checked = true;
@@ -1427,6 +1431,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             pphno.Text = resale[0].ptnphone;
             txtage.Text = objadms.getagemmdd(resale[0].ptd);  // change return in mmdd
             txtpaddr.Text = resale[0].ptnaddr;
+            rb_male.Checked = rb_female.Checked = false;
             if (resale[0].ptngender == "MALE")
             {
                 rb_male.Checked = true;

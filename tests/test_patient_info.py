@@ -37,6 +37,7 @@ def test_verify_with_a_right_detail_fills_the_form(given):
     assert page.label("lbl_verify_result") == ""
     assert (page.value("txtpname"), page.value("pphno"), page.value("txtage")) == ("Karim Rahman", "555-0143", "02/07/2010")
     assert page.value("txtpid") == "PTN2"
+    assert page.value("sex") == "rb_male"  # a browser shows the last checked radio: Karim alone, not amina's own Female
 
 
 @pytest.mark.parametrize("given, message", [
