@@ -35,6 +35,7 @@ HOME=$RUN TMPDIR=$RUN/tmp fastcgi-mono-server4 /applications=/:"$ROOT/src/" /soc
 echo $! > "$RUN/fastcgi.pid"
 
 cat > "$RUN/nginx.conf" <<CONF
+user $(id -un) $(id -gn);
 pid $RUN/nginx.pid;
 error_log $RUN/nginx/error.log;
 events {}
