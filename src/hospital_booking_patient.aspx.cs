@@ -20,7 +20,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     clsCustom objadms = new clsCustom();
     string last_surg_date = "";
     string last_surg_time = "";
-    clsPatientInfo objpatient;
+    clsPatientInfo objpatient = new clsPatientInfo();
     clsDoctorInfo objdoc = new clsDoctorInfo();
     clsAddPatient objp = new clsAddPatient();
     objLogin objlogin = new objLogin();
@@ -63,7 +63,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             lblcurrency.Text = ds.Tables[0].Rows[0][0].ToString();
             functionincludeothercontrol(1, "");
 
-            if (Request.Cookies["patient"]["ptnid"] != null)
+            if (Request.Cookies["patient"] != null && Request.Cookies["patient"]["ptnid"] != null)
             {
                 clspatient as2 = new clspatient();
                 DataSet dds = as2.get_ptndetails(Request.Cookies["patient"]["ptnid"].ToString());
@@ -101,6 +101,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            lblmsg_grid.Text = ex.Message;
         }
     }
 
@@ -147,6 +148,12 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             return;
         }
 
+        if (chk_terms.Checked != true)
+        {
+            lblmsg.Text = "** Please Agree to Terms & Condition, then Booking can only be completed **.";
+            return;
+        }
+
         int odid = Convert.ToInt32(Session["odid"].ToString());
 
         if (rb_male.Checked == true)
@@ -181,13 +188,15 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
         if (ViewState["final_profit_amt"] == null)
         {
-            final_profit_amt = Convert.ToDouble(txt_receiving_amount.Text);
+            final_profit_amt = txt_receiving_amount.Text.Length == 0 ? 0.0 : Convert.ToDouble(txt_receiving_amount.Text);
         }
         else
         {
             final_profit_amt = Convert.ToDouble(ViewState["final_profit_amt"]);
         }
 
+        if (lblfeesamt.Text.Length == 0)
+            testform(); // the fees of the selected doctor, as Check works them out
         final_profit_amt1 = Convert.ToDouble(lblfeesamt.Text);
 
         string Aptnid = objcom.Add_Ptndetails(ptnname, ptnphone, ptnage, ptnaddr, ptngender, locdbcon);
@@ -548,7 +557,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         switch (i)
         {
             case 1:
-                if (Request.Cookies["username"]["user"] == null)
+                if (Request.Cookies["username"] == null || Request.Cookies["username"]["user"] == null)
                 {
                     lblmsg_grid.Text = "";
                     panel_new.Visible = false;
@@ -592,7 +601,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 }
                 break;
             case 2:
-                if (Request.Cookies["username"]["user"] == null)
+                if (Request.Cookies["username"] == null || Request.Cookies["username"]["user"] == null)
                 {
                     string dt = txtbookdate.Text;
                     string tm1 = lbltime.Text;
@@ -616,7 +625,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 }
                 break;
             case 3:
-                if (Request.Cookies["username"]["user"] == null)
+                if (Request.Cookies["username"] == null || Request.Cookies["username"]["user"] == null)
                 {
                     if (chkage1(txtage.Text) != true)
                     {
@@ -886,7 +895,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 }
                 return;
             }
-            if (Request.Cookies["patient"]["ptnname"] == null)
+            if (Request.Cookies["patient"] == null || Request.Cookies["patient"]["ptnname"] == null)
             {
                 if (resale[0].ms == "ONLINE")
                 {
@@ -968,6 +977,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         }
 
         final_profit_amt1 = Convert.ToDouble(lblfeesamt.Text);
+        ViewState["final_profit_amt1"] = final_profit_amt1;
 
         patient_type();
 
@@ -978,11 +988,11 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             additional_due_amt = 0.0;
         if (additional_due_amt > 0.0)
         {
+            lbl_currency2.Text = objadms.Financial().Tables[0].Rows[0][0].ToString();
             lbl_final_msg.Text = objcom.numFormat(additional_due_amt.ToString(), locdbcon);
             lblmsg.Text = "* Jaltabex has detected that the entered patient's information is not valid. So, " + lbl_currency2.Text + " " + objcom.numFormat(additional_due_amt.ToString(),locdbcon) + " is added here. After getting it from patient's address, make him/her an " + lbl_currency2.Text + "  " + objcom.numFormat(final_profit_amt.ToString(),locdbcon) + " paid patient";
             lbl_final_msg.Visible = true;
             btn_due_clearance.Visible = true;
-            lbl_currency2.Text = objadms.Financial().Tables[0].Rows[0][0].ToString();
         }
         else
         {
@@ -1128,15 +1138,22 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         final_profit_amt = Convert.ToDouble(ViewState["final_profit_amt"]);
         final_profit_amt1 = Convert.ToDouble(ViewState["final_profit_amt1"]);
 
+        if (chk_terms.Checked != true)
+        {
+            lblmsg.Text = "** Please Agree to Terms & Condition, then Booking can only be completed **.";
+            return;
+        }
 
         string purpose1 = Session["StrPurpose"].ToString();
-        int tagno = Convert.ToInt32(purpose1);
+        int tagno = purpose1 == "Consultation" ? 10 : Convert.ToInt32(purpose1); // a consultation is booked as purpose 10 (btnsubmit_Click)
 
         rfm = objpatient.getDetailsFromMaxSeukTagno_asReferer(tagno);
         purpose = rfm.tagno;
         transid = rfm.transid;
         doctorid = rfm.docid;
         odid = rfm.odid;
+        bookdate = Convert.ToDateTime(objadms.getdateddMM1(txtbookdate.Text));
+        time = Session["time"].ToString();
 
         pid = Convert.ToInt32(func());
         int book = 1;
@@ -1168,7 +1185,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         parm[16] = rb_f_time.Checked;
         parm[17] =  Convert.ToDateTime(bookdate).ToShortTimeString();
 
-        if (Request.Cookies["patient"]["ptnid"] != null)
+        if (Request.Cookies["patient"] != null && Request.Cookies["patient"]["ptnid"] != null)
         {
             double actual_due_clr_amt = 0.0;
             double claimed_amt2 = 0.0;
@@ -1192,6 +1209,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 claimed_amt2 = objcom.Proc_Exec_account_1("FinUpdate", parm1);
                 parm[18] = claimed_amt2;
                 final_profit_amt = final_profit_amt + actual_due_clr_amt;
+                parm[13] = final_profit_amt;
             }
             else
             {
@@ -1349,6 +1367,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                         
                         parm[18] = claimed_amt2;
                         final_profit_amt = final_profit_amt + actual_due_clr_amt;
+                        parm[13] = final_profit_amt;
                     }
                     else
                     {
@@ -1367,9 +1386,9 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                             string[] ary = new string[2];
                             ary[0] = "DoctorAppointment";
                             ary[1] = "DoctorDept";
+                            Session["blob_eventType"] = "Doctor Appointment";
                             saveBlob(locdbcon, ptnDetailsPreview, ary, aptnid);
 
-                            Session["blob_eventType"] = "Doctor Appointment";
                             lblmsg.Text = "Booking successfully completed. Please take a print out of your ticket.";
                             hyp_print.Text = "Click here to print a copy of your ticket.";
                         }
@@ -1412,7 +1431,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         rfinf[] resale = new rfinf[4];
         string ptnid = last.pid.ToString();
 
-        if ((Request.Cookies["patient"]["ptnname"] == null) && (ptnid.Length != 0))
+        if ((Request.Cookies["patient"] == null || Request.Cookies["patient"]["ptnname"] == null) && (ptnid.Length != 0))
         {
             resale = objp.get_ptn_details1(ptnid);
             if (txt_prev_pid.Text.Length == 0)
@@ -1670,21 +1689,21 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                +"<td colspan=\"2\" style=\"text-align:center\">Tag No: " + dm.pid + "</td>"
                +"</tr>"
                +"<tr>"
-               +"<td colspan=\"2\" style=\"text-align:center\">."+ tbl_doctorname.Text + "</td>"
+               +"<td colspan=\"2\" style=\"text-align:center\">."+ HttpUtility.HtmlEncode(tbl_doctorname.Text) + "</td>"
                +"</tr>"
                 +"<tr>"
                +"<td colspan=\"2\">.</td>"
                +" </tr>"
-               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient name : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label""> " + puid.Value + @"  </label> </td> </tr>"
-               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient Age : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">"+ details.Value + @"  </label> </td> </tr>"
-               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient Gender : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">"+dm.tm +@"  </label> </td> </tr>"
+               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient name : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label""> " + HttpUtility.HtmlEncode(puid.Value) + @"  </label> </td> </tr>"
+               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient Age : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">"+ HttpUtility.HtmlEncode(details.Value) + @"  </label> </td> </tr>"
+               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient Gender : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">"+HttpUtility.HtmlEncode(dm.tm) +@"  </label> </td> </tr>"
                + "<tr>"
                +"<td colspan=\"2\">-------------------------------------------------</td>"
                +" </tr>"
-               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Doctor Name :</label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">" + tbl_doctorname.Text + @"  </label> </td> </tr>"
-               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Visiting Day :</label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">" + tbl_visiting_day.Text + @"  </label> </td> </tr>"
+               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Doctor Name :</label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">" + HttpUtility.HtmlEncode(tbl_doctorname.Text) + @"  </label> </td> </tr>"
+               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Visiting Day :</label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">" + HttpUtility.HtmlEncode(tbl_visiting_day.Text) + @"  </label> </td> </tr>"
                + @"<tr> <td height=""10"" valign=""top""></td> </tr>"
-               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Visiting Time : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">" + tbl_visiting_time.Text + @" </label> </td> </tr>"
+               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Visiting Time : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">" + HttpUtility.HtmlEncode(tbl_visiting_time.Text) + @" </label> </td> </tr>"
                + "<tr>"
                +"<td colspan=\"2\" style=\"text-align:center\">In case of always check appointment, please, come 30min before</td>"
                +"</tr>"

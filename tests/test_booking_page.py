@@ -1,9 +1,10 @@
 """Job 3: the booking page opens for a signed-in patient."""
+import datetime
 import re
 
 import requests
 
-from conftest import BASE, Page, booking
+from conftest import BASE, Page, booking, choose, login, pick_date
 
 
 def test_booking_page_shows_doctor_details_fees_and_doctor_grid():
@@ -38,3 +39,13 @@ def test_account_without_patient_record_gets_empty_patient_fields():
     page = booking("bruno", "bruno123")
     assert page.value("txtpname") == ""
     assert page.value("txtpid") == ""
+
+
+def test_booking_page_and_check_work_without_the_patient_and_username_cookies():
+    grid = login("amina", "amina123")
+    del grid.http.cookies["patient"], grid.http.cookies["username"]
+    page = choose(grid, "Dr. Diana Dale", "Tuesday", "03:00 PM")
+    assert page.status == 200 and page.label("lbldocname") == "Dr. Diana Dale"
+    assert page.value("txtpname") == ""
+    checked = pick_date(page, datetime.date.today() + datetime.timedelta(days=6)).post("lkcheckavldate")
+    assert checked.status == 200 and checked.label("lblfeesamt") == "400.00"

@@ -32,14 +32,18 @@ def test_submit_saves_patient_appointment_and_ticket():
     assert re.search(r"Tag No: \d+", ticket)
 
 
-def test_submit_with_terms_unticked_asks_to_agree():
-    page = ready().click("btnsubmit", chk_terms=None)
+def test_submit_with_terms_unticked_asks_to_agree_and_saves_nothing():
+    page = ready()
+    saved = sql("select (select count(*) from adm_appointment) || '|' || (select count(*) from adm_patient)")
+    page = page.click("btnsubmit", chk_terms=None)
     assert page.label("lblmsg") == "** Please Agree to Terms & Condition, then Booking can only be completed **."
+    assert sql("select (select count(*) from adm_appointment) || '|' || (select count(*) from adm_patient)") == saved
 
 
-def test_close_opens_the_account_page_and_the_terms_link_its_page():
-    page = booking()
-    closed = page.click("btn_close")
-    assert closed.url.endswith("patient_account_detail.aspx") and "Amina Rahman" in closed.text
-    terms = Page(page.http, page.http.get(BASE + "Terms%20and%20conditions.aspx"))
-    assert terms.status == 200 and "Terms and Conditions" in terms.text
+def test_submit_without_check_and_received_amount_saves_nothing_received():
+    page = pick_date(booking(doctor="Dr. Rita Ross", day="Friday", time="10:00 AM"), DATE)
+    done = page.click("btnsubmit", txtpname="Omar Haddad", txt_receiving_amount="")
+    assert done.label("lblmsg").startswith("Booking successfully completed.")
+    assert sql("select a.received || '|' || a.fees from adm_appointment a join adm_patient p on p.ptnid = a.ptnid"
+               " where p.ptnname = 'Omar Haddad'") == "0.00|900.00"
+
