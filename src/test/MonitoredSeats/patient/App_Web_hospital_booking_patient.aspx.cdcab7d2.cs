@@ -122,7 +122,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 	String date43 = "";
 
 	#endregion
-	static string patient_type = "";
+	string patient_type { get { return Convert.ToString(ViewState["patient_type"]); } set { ViewState["patient_type"] = value; } }
 
     protected System.Web.Profile.DefaultProfile Profile
     {
@@ -421,7 +421,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 					string ok2 = command.ExecuteNonQuery().ToString();
 					if(ok2 != "0")
 					{
-						this.insert_into_account();
+						this.insert_into_account(connection, trans);
 
 						if(lblmsg.Text=="Registration Has Been Successful")
 						{
@@ -456,7 +456,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 								string sql2 = "";
 								string duration="";
 				
-								if(Convert.ToInt32(day1)>1 && Convert.ToInt32(month1)>3)
+								if(Convert.ToInt32(month1)>3)
 								{
 									duration = year1 + "-" + Convert.ToString(Convert.ToInt32(year1.Substring(2))+1);
 								}
@@ -624,7 +624,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 					string ok2 = command.ExecuteNonQuery().ToString();
 					if(ok2 != "0")
 					{
-						this.insert_into_account();
+						this.insert_into_account(connection, trans);
 
 						if(lblmsg.Text=="Registration Has Been Successful")
 						{
@@ -659,7 +659,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 								string sql2 = "";
 								string duration="";
 				
-								if(Convert.ToInt32(day1)>1 && Convert.ToInt32(month1)>3)
+								if(Convert.ToInt32(month1)>3)
 								{
 									duration = year1 + "-" + Convert.ToString(Convert.ToInt32(year1.Substring(2))+1);
 								}
@@ -788,7 +788,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
         }
         catch(Exception e3)
         {
-            e3.Message.ToString();
+            lblmsg.Text = e3.Message.ToString();
         }
         finally
         {
@@ -877,6 +877,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 								    Page.ClientScript.RegisterStartupScript(GetType(),"GrtAlert","<script language=javascript>alert('Booking Full on this date,Please select other date.');</script>");
 								    z=1;
 							    }
+							    break;
 						    }
 						    else
 						    {
@@ -922,6 +923,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 		if(i_error==0)
 		{
 		right_time();	
+		total_out();
 			showdata();
 		SqlTransaction trans=null;
 		if(chk_terms.Checked)
@@ -1053,6 +1055,8 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 												else
 												{
 													trans.Rollback();
+													lblmsg.Text="Registration Failed";
+													return;
 												}
 
 												i_error=1;
@@ -1078,6 +1082,8 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 												else
 												{
 													trans.Rollback();
+													lblmsg.Text="Registration Failed";
+													return;
 												}
 												i_error=1;
 											}
@@ -1108,7 +1114,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 												string ok=command.ExecuteNonQuery().ToString();
 												if(ok!="0")
 												{
-													insert_into_account();
+													insert_into_account(connection, trans);
 													if(lblmsg.Text=="Registration Has Been Successful")
 													{
 														string sql1="";
@@ -1143,7 +1149,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 															string sql21="";
 															string duration="";
 				
-															if(Convert.ToInt32(day1)>1 && Convert.ToInt32(month1)>3)
+															if(Convert.ToInt32(month1)>3)
 															{
 																duration = year1 + "-" + Convert.ToString(Convert.ToInt32(year1.Substring(2))+1);
 															}
@@ -1297,7 +1303,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 												string ok=command.ExecuteNonQuery().ToString();
 												if(ok=="1")
 												{
-													insert_into_account();
+													insert_into_account(connection, trans);
 
 													if(lblmsg.Text=="Registration Has Been Successful")
 													{
@@ -1332,7 +1338,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 															string sql21="";
 															string duration="";
 				
-															if(Convert.ToInt32(day1)>1 && Convert.ToInt32(month1)>3)
+															if(Convert.ToInt32(month1)>3)
 															{
 																duration = year1 + "-" + Convert.ToString(Convert.ToInt32(year1.Substring(2))+1);
 															}
@@ -1519,16 +1525,12 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 
 	
 
-	private void insert_into_account()
+	private void insert_into_account(SqlConnection connection, SqlTransaction trans)
 	{
-		//creating connection as con with database from connect
-		string connect = common.connect();
-		SqlConnection connection = new SqlConnection(connect);
-		
 		try
 		{
-			connection.Open();
 			SqlCommand command = new SqlCommand("HOS_insert_into_main_account_admin_outdoor",connection);
+			command.Transaction = trans;
 			command.CommandType = CommandType.StoredProcedure;
 			
 			SqlParameter param = new SqlParameter();
@@ -1571,10 +1573,6 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 		{
 			lblmsg.Text = e3.Message.ToString() + " .Please Contact Nornetec.com for this undesired problem";
 		}
-		finally
-		{
-			connection.Close();
-		}
 	}
 
 	private void total_out()
@@ -1612,7 +1610,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 			string dd1 = System.DateTime.Now.Day.ToString();
 			string yy = System.DateTime.Now.Year.ToString();
 			string duration = "";
-			if(Convert.ToInt32(dd1)>1 && Convert.ToInt32(dd)>3)
+			if(Convert.ToInt32(dd)>3)
 			{
 				duration = yy + "-" + Convert.ToString(Convert.ToInt32(yy.Substring(2))+1);
 			}
@@ -2013,6 +2011,11 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 			else if(txt_prev_contact.Text!="")
 			{
 				sql=sql+"ptphno=@contact order by cast(checking_date as datetime) desc";
+			}
+			else
+			{
+				lbl_verify_result.Text="No Previous Record Found";
+				return;
 			}
 			command=new SqlCommand(sql,connection);
 			command.Parameters.AddWithValue("@odid",Session["did"].ToString());
