@@ -35,6 +35,8 @@ def test_book_opens_the_date_popup_which_returns_to_the_booking_page():
     view = page.post(grid_links(page, "Datagrid3")[0])  # Dr. Aaron Abbott
     book = view.post("gv_visitDT_existing", "Edit$0")
     url = re.search(r"popitup\('([^']*)','05:00 PM','500','200'\)", book.text).group(1)
+    again = re.search(r"popitup\('([^']*)','05:00 PM'", view.post("gv_visitDT_existing", "Edit$0").text).group(1)
+    assert again != url  # the same values are not ciphered alike twice
     popup = Page(book.http, book.http.get(BASE + url))
     assert popup.label("lbltime") == "Visiting Time : 05:00 PM"
     date = datetime.date.today() + datetime.timedelta(days=9)

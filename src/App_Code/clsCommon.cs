@@ -29,10 +29,18 @@ namespace Edu.com.Demo
         public string Add_Ptndetails(string ptnname, string ptnphone, string ptnage, string ptnaddr, string ptngender, string con)
         {
             string dob = new clsCustom().getdateddMM1(ptnage);
-            string qry = "insert into adm_patient (ptnname, ptnphone, ptnage, ptnaddr, ptngender) values ('"
-                + ptnname.Replace("'", "''") + "', '" + ptnphone.Replace("'", "''") + "', '" + dob.Replace("'", "''") + "', '"
-                + ptnaddr.Replace("'", "''") + "', '" + ptngender + "') returning ptnid";
-            return objcon.Fn_Populate_Datagrid(qry, "ptn", con).Tables["ptn"].Rows[0][0].ToString();
+            using (NpgsqlConnection cn = new NpgsqlConnection(con))
+            {
+                cn.Open();
+                NpgsqlCommand cmd = new NpgsqlCommand("insert into adm_patient (ptnname, ptnphone, ptnage, ptnaddr, ptngender)"
+                    + " values (@ptnname, @ptnphone, @dob, @ptnaddr, @ptngender) returning ptnid", cn);
+                cmd.Parameters.AddWithValue("ptnname", ptnname);
+                cmd.Parameters.AddWithValue("ptnphone", ptnphone);
+                cmd.Parameters.AddWithValue("dob", dob);
+                cmd.Parameters.AddWithValue("ptnaddr", ptnaddr);
+                cmd.Parameters.AddWithValue("ptngender", ptngender);
+                return cmd.ExecuteScalar().ToString();
+            }
         }
 
         /// <summary>
