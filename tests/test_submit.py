@@ -32,12 +32,15 @@ def test_submit_saves_patient_appointment_and_ticket():
     assert re.search(r"Tag No: \d+", ticket)
 
 
+COUNTS = "select (select count(*) from adm_appointment) || '|' || (select count(*) from adm_patient)"
+
+
 def test_submit_with_terms_unticked_asks_to_agree_and_saves_nothing():
     page = ready()
-    saved = sql("select (select count(*) from adm_appointment) || '|' || (select count(*) from adm_patient)")
+    saved = sql(COUNTS)
     page = page.click("btnsubmit", chk_terms=None)
     assert page.label("lblmsg") == "** Please Agree to Terms & Condition, then Booking can only be completed **."
-    assert sql("select (select count(*) from adm_appointment) || '|' || (select count(*) from adm_patient)") == saved
+    assert sql(COUNTS) == saved
 
 
 def test_submit_without_check_and_received_amount_saves_nothing_received():
@@ -47,3 +50,10 @@ def test_submit_without_check_and_received_amount_saves_nothing_received():
     assert sql("select a.received || '|' || a.fees from adm_appointment a join adm_patient p on p.ptnid = a.ptnid"
                " where p.ptnname = 'Omar Haddad'") == "0.00|900.00"
 
+
+def test_close_opens_the_account_page_and_the_terms_link_its_page():
+    page = booking()
+    closed = page.click("btn_close")
+    assert closed.url.endswith("patient_account_detail.aspx") and "Amina Rahman" in closed.text
+    terms = Page(page.http, page.http.get(BASE + "Terms%20and%20conditions.aspx"))
+    assert terms.status == 200 and "Terms and Conditions" in terms.text
