@@ -1,4 +1,4 @@
-"""Job 3: the booking page opens for a signed-in patient."""
+"""The booking page opens for a signed-in patient."""
 import datetime
 import re
 

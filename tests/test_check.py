@@ -1,4 +1,4 @@
-"""Jobs 8, 9 and 15: Check (fees, availability, due), full doctor charge, due clearance."""
+"""Check (fees, availability, due), full doctor charge, due clearance."""
 import datetime
 
 from conftest import booking, pick_date, sql

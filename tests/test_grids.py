@@ -1,4 +1,4 @@
-"""Jobs 4 to 7: page the doctor grid, view a doctor's visiting days, book one in the popup, pick the date."""
+"""Page the doctor grid, view a doctor's visiting days, book one in the popup, pick the date."""
 import datetime
 import re
 

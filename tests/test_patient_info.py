@@ -1,4 +1,4 @@
-"""Jobs 10 to 12: referred by a hospital authority, visited before with Verify, use previous patient's information."""
+"""Referred by a hospital authority, visited before with Verify, use previous patient's information."""
 import re
 
 import pytest

@@ -1,4 +1,4 @@
-"""Jobs 1 and 2: sign in, choose a doctor."""
+"""Sign in, choose a doctor."""
 import requests
 
 from conftest import BASE, Page, booking, login, next_date

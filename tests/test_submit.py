@@ -1,4 +1,4 @@
-"""Jobs 13, 14 and 16: submit the booking, print the ticket, close and the terms page."""
+"""Submit the booking, print the ticket, close and the terms page."""
 import datetime
 import re
 
