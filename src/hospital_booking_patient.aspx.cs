@@ -298,7 +298,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         string ptnbill_no = txt_prev_billno.Text.Trim();
         string ptnphone = txt_prev_contact.Text.Trim();
         last = objp.get_last_pt_Info(Session["StrPid"].ToString());
-        rfinf[] resale = new rfinf[4];
+        rfinf[] found;
 
         if (last.pid == 0)
         {
@@ -308,31 +308,31 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
         if ((ptnid.Length != 0) || (ptnbill_no.Length != 0) || (ptnphone.Length != 0))
         {
-            resale = objp.get_prev_pt_details(ptnphone, ptnid, ptnbill_no, Session["StrPid"].ToString());
-            if (resale[0].fine == "PTN_NO")
+            found = objp.get_prev_pt_details(ptnphone, ptnid, ptnbill_no, Session["StrPid"].ToString());
+            if (found[0].result == "PTN_NO")
             {
-                lbl_verify_result.Text = resale[0].procname;
+                lbl_verify_result.Text = found[0].message;
                 return;
             }
-            else if (resale[0].fine == "BILL_NO")
+            else if (found[0].result == "BILL_NO")
             {
-                lbl_verify_result.Text = resale[0].procname;
+                lbl_verify_result.Text = found[0].message;
                 return;
             }
-            else if (resale[0].fine == "PHONE_NO")
+            else if (found[0].result == "PHONE_NO")
             {
-                lbl_verify_result.Text = resale[0].procname;
+                lbl_verify_result.Text = found[0].message;
                 return;
             }
-            else if (resale[0].fine == "OK")
+            else if (found[0].result == "OK")
             {
-                txtpname.Text = resale[0].paddr;
-                pphno.Text = resale[0].fathername;
-                txtage.Text = resale[0].sex;
-                txtpaddr.Text = resale[0].maritalst;
-                txtpid.Text = "PTN" + resale[0].diag;
+                txtpname.Text = found[0].ptnname;
+                pphno.Text = found[0].ptnphone;
+                txtage.Text = found[0].ptnage;
+                txtpaddr.Text = found[0].ptnaddr;
+                txtpid.Text = "PTN" + found[0].ptnid;
                 rb_male.Checked = rb_female.Checked = false;
-                if (resale[0].nid == "MALE")
+                if (found[0].ptngender == "MALE")
                 {
                     rb_male.Checked = true;
                 }
@@ -878,12 +878,12 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         objp = new clsAddPatient();
         clsCustom objadms = new clsCustom();
 
-        rfinf[] resale = new rfinf[4];
+        rfinf[] found;
         string ptnid = txtpid.Text.Trim();
         if (ptnid.Length != 0)
         {
-            resale = objp.get_ptn_details1(ptnid);
-            if (resale[0].fine == "PTN_NO")
+            found = objp.get_ptn_details1(ptnid);
+            if (found[0].result == "PTN_NO")
             {
                 if (txtpname.Text.Length == 0)
                 {
@@ -897,17 +897,17 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             }
             if (Request.Cookies["patient"] == null || Request.Cookies["patient"]["ptnname"] == null)
             {
-                if (resale[0].ms == "ONLINE")
+                if (found[0].ptnsource == "ONLINE")
                 {
-                    txtpname.Text = resale[0].sex;
-                    pphno.Text = resale[0].bt;
-                    txtaddrd.Text = resale[0].maritalst;
-                    if (resale[0].sms2 != null)
+                    txtpname.Text = found[0].ptnname;
+                    pphno.Text = found[0].ptnphone;
+                    txtaddrd.Text = found[0].ptnaddr;
+                    if (found[0].uid != null)
                         txtpname.Enabled = false;
 
-                    txtage.Text = objadms.getagemmdd(resale[0].ptd); // change return in mmdd
+                    txtage.Text = objadms.getagemmdd(found[0].birthdate); // change return in mmdd
                     rb_male.Checked = rb_female.Checked = false;
-                    if (resale[0].nid == "MALE")
+                    if (found[0].ptngender == "MALE")
                     {
                         rb_male.Checked = true;
                     }
@@ -918,12 +918,12 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 }
                 else
                 {
-                    txtpname.Text = resale[0].ptnname;
-                    pphno.Text = resale[0].ptnphone;
-                    txtage.Text = objadms.getagemmdd(resale[0].ptd);  // change return in mmdd
-                    txtpaddr.Text = resale[0].ptnaddr;
+                    txtpname.Text = found[0].ptnname;
+                    pphno.Text = found[0].ptnphone;
+                    txtage.Text = objadms.getagemmdd(found[0].birthdate);  // change return in mmdd
+                    txtpaddr.Text = found[0].ptnaddr;
                     rb_male.Checked = rb_female.Checked = false;
-                    if (resale[0].ptngender == "MALE")
+                    if (found[0].ptngender == "MALE")
                     {
                         rb_male.Checked = true;
                     }
@@ -1428,12 +1428,12 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     {
         datetimetype last = new datetimetype();
         last = objp.get_last_pt_Info(Session["StrPid"].ToString());
-        rfinf[] resale = new rfinf[4];
+        rfinf[] found;
         string ptnid = last.pid.ToString();
 
         if ((Request.Cookies["patient"] == null || Request.Cookies["patient"]["ptnname"] == null) && (ptnid.Length != 0))
         {
-            resale = objp.get_ptn_details1(ptnid);
+            found = objp.get_ptn_details1(ptnid);
             if (txt_prev_pid.Text.Length == 0)
             {
                 if (rbReffered_no.Checked == false)
@@ -1446,12 +1446,12 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 }
                 return;
             }
-            txtpname.Text = resale[0].ptnname;
-            pphno.Text = resale[0].ptnphone;
-            txtage.Text = objadms.getagemmdd(resale[0].ptd);  // change return in mmdd
-            txtpaddr.Text = resale[0].ptnaddr;
+            txtpname.Text = found[0].ptnname;
+            pphno.Text = found[0].ptnphone;
+            txtage.Text = objadms.getagemmdd(found[0].birthdate);  // change return in mmdd
+            txtpaddr.Text = found[0].ptnaddr;
             rb_male.Checked = rb_female.Checked = false;
-            if (resale[0].ptngender == "MALE")
+            if (found[0].ptngender == "MALE")
             {
                 rb_male.Checked = true;
             }

@@ -38,14 +38,13 @@ namespace Edu.com.Demo
 
         /// <summary>
         /// Finds the account's previous patient by the patient id, bill no and phone given (each may be empty).
-        /// fine is PTN_NO, BILL_NO or PHONE_NO for the first that matches none of them, with the message in procname;
-        /// else OK with the patient's name (paddr), phone (fathername), date of birth (sex), address (maritalst),
-        /// id (diag) and gender (nid).
+        /// result is PTN_NO, BILL_NO or PHONE_NO for the first that matches none of them, with its message;
+        /// else OK with the patient's name, phone, date of birth (ptnage), address, id and gender.
         /// </summary>
         public rfinf[] get_prev_pt_details(string ptnphone, string ptnid, string billno, string pid)
         {
-            rfinf[] resale = new rfinf[1];
-            resale[0] = new rfinf();
+            rfinf[] found = new rfinf[1];
+            found[0] = new rfinf();
             string qry = accountPatients + Convert.ToInt32(pid);
             string[,] checks = {
                 { ptnid, " and p.ptnid::text = '" + ptnid.ToUpper().Replace("PTN", "").Replace("'", "''") + "'", "PTN_NO", "Previous patient id does not match." },
@@ -60,48 +59,48 @@ namespace Edu.com.Demo
                 dt = objcon.Fn_Populate_Datagrid(qry + " order by a.apptid desc", "prev", clsCommon.createDBCon()).Tables["prev"];
                 if (dt.Rows.Count == 0)
                 {
-                    resale[0].fine = checks[i, 2];
-                    resale[0].procname = checks[i, 3];
-                    return resale;
+                    found[0].result = checks[i, 2];
+                    found[0].message = checks[i, 3];
+                    return found;
                 }
             }
             DataRow r = dt.Rows[0];
-            resale[0].fine = "OK";
-            resale[0].paddr = r["ptnname"].ToString();
-            resale[0].fathername = r["ptnphone"].ToString();
-            resale[0].sex = new clsCustom().getageddMM(r["ptnage"].ToString());
-            resale[0].maritalst = r["ptnaddr"].ToString();
-            resale[0].diag = r["ptnid"].ToString();
-            resale[0].nid = r["ptngender"].ToString();
-            return resale;
+            found[0].result = "OK";
+            found[0].ptnname = r["ptnname"].ToString();
+            found[0].ptnphone = r["ptnphone"].ToString();
+            found[0].ptnage = new clsCustom().getageddMM(r["ptnage"].ToString());
+            found[0].ptnaddr = r["ptnaddr"].ToString();
+            found[0].ptnid = r["ptnid"].ToString();
+            found[0].ptngender = r["ptngender"].ToString();
+            return found;
         }
 
         /// <summary>
-        /// A patient by id (with or without the PTN prefix): fine is PTN_NO when there is none, else OK with
-        /// how the patient was registered (ms: ONLINE or COUNTER), name, phone, address, gender, date of birth (ptd),
-        /// and in sms2 the user id of the account whose own record it is.
+        /// A patient by id (with or without the PTN prefix): result is PTN_NO when there is none, else OK with
+        /// how the patient was registered (ptnsource), name, phone, address, gender, date of birth (birthdate),
+        /// and the user id of the account whose own record it is.
         /// </summary>
         public rfinf[] get_ptn_details1(string ptnid)
         {
-            rfinf[] resale = new rfinf[1];
-            resale[0] = new rfinf();
+            rfinf[] found = new rfinf[1];
+            found[0] = new rfinf();
             DataTable dt = objcon.Fn_Populate_Datagrid("select p.*, c.uid from adm_patient p left join ptn_account c on c.ptnid = p.ptnid"
                 + " where p.ptnid::text = '" + ptnid.ToUpper().Replace("PTN", "").Replace("'", "''") + "'", "ptn", clsCommon.createDBCon()).Tables["ptn"];
             if (dt.Rows.Count == 0)
             {
-                resale[0].fine = "PTN_NO";
-                return resale;
+                found[0].result = "PTN_NO";
+                return found;
             }
             DataRow r = dt.Rows[0];
-            resale[0].fine = "OK";
-            resale[0].ms = r["ptnsource"].ToString();
-            resale[0].sex = resale[0].ptnname = r["ptnname"].ToString();
-            resale[0].bt = resale[0].ptnphone = r["ptnphone"].ToString();
-            resale[0].maritalst = resale[0].ptnaddr = r["ptnaddr"].ToString();
-            resale[0].nid = resale[0].ptngender = r["ptngender"].ToString();
-            DateTime.TryParse(r["ptnage"].ToString(), out resale[0].ptd);
-            resale[0].sms2 = r["uid"] == DBNull.Value ? null : r["uid"].ToString();
-            return resale;
+            found[0].result = "OK";
+            found[0].ptnsource = r["ptnsource"].ToString();
+            found[0].ptnname = r["ptnname"].ToString();
+            found[0].ptnphone = r["ptnphone"].ToString();
+            found[0].ptnaddr = r["ptnaddr"].ToString();
+            found[0].ptngender = r["ptngender"].ToString();
+            DateTime.TryParse(r["ptnage"].ToString(), out found[0].birthdate);
+            found[0].uid = r["uid"] == DBNull.Value ? null : r["uid"].ToString();
+            return found;
         }
 
         /// <summary>

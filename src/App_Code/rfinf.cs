@@ -3,30 +3,22 @@ using System;
 namespace Edu.com.Demo
 {
     /// <summary>
-    /// Record of a previous patient as found by the patient checks; fine says what was found
-    /// (OK, or PTN_NO / BILL_NO / PHONE_NO with the message in procname).
+    /// Record of a patient as found by the patient checks; result says what was found
+    /// (OK, or PTN_NO / BILL_NO / PHONE_NO with the message).
     /// </summary>
     public class rfinf
     {
-        public string fine;
-        public string procname;
+        public string result;
+        public string message;
 
-        // patient found by the previous-patient check
-        public string paddr;
-        public string fathername;
-        public string sex;
-        public string maritalst;
-        public string diag;
-        public string nid;
-
-        // patient found by id
-        public string ms;
-        public string bt;
-        public string sms2;
-        public DateTime ptd;
+        public string ptnid;
         public string ptnname;
         public string ptnphone;
         public string ptnaddr;
         public string ptngender;
+        public string ptnage;       // date of birth as the page shows it (dd/MM/yyyy)
+        public DateTime birthdate;
+        public string ptnsource;    // ONLINE or COUNTER
+        public string uid;          // user id of the account whose own record it is
     }
 }
