@@ -646,12 +646,12 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                         }
                         else
                         {
-                            txtpname.Text = last.sex;
-                            pphno.Text = last.diag;
-                            txtage.Text = last.tms2000;
-                            txtpaddr.Text = last.tms3000;
+                            txtpname.Text = last.ptnname;
+                            pphno.Text = last.ptnphone;
+                            txtage.Text = last.ptnage;
+                            txtpaddr.Text = last.ptnaddr;
                             rb_male.Checked = rb_female.Checked = false;
-                            if (last.temp == "MALE")
+                            if (last.ptngender == "MALE")
                             {
                                 rb_male.Checked = true;
                             }
@@ -763,9 +763,9 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         {
             tranno = objhosp.max_tranno(maxdate, Session["StrPid"].ToString(), locdbcon);
             string ymmid; datetimetype dt = new datetimetype();
-            dt.pid = Convert.ToInt32(Session["StrPid"]); dt.sub = "consultation"; dt.visitid = Convert.ToInt32(tranno);
+            dt.pid = Convert.ToInt32(Session["StrPid"]); dt.sub = "consultation"; dt.tranno = Convert.ToInt32(tranno);
             dt.patient_type = "General/Regular"; dt.credit_type = "O/P"; dt.dname = dpt; dt.pmsr = 1;
-            dt.tms1000 = 1; dt.unit = 1; dt.rate = 0;
+            dt.qty = 1; dt.unit = 1; dt.rate = 0;
             dt.whn = Convert.ToDateTime(maxdate).ToShortDateString(); dt.srate = 0;
             ymmid = objncr.y_m_master(dt, locdbcon);
             return tranno;
@@ -1630,22 +1630,22 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     public string getDetails(int detailsnumber)
     {
         datetimetype dm = objcom.BookInfotoprint(detailsnumber);
-        puid.Value = dm.pname;
-        tbl_visiting_time.Text = dm.tm1000;
-        tbl_doctorname.Text = dm.tms400.Replace("Dr.", "");
+        puid.Value = dm.ptnname;
+        tbl_visiting_time.Text = dm.booktime;
+        tbl_doctorname.Text = dm.docname.Replace("Dr.", "");
         tbl_visiting_day.Text = Convert.ToDateTime(dm.whn).ToLongDateString();
-        pageidno.Value = dm.pid.ToString();
-        details.Value = dm.docexp.ToString() + " yrs," + dm.tms2000;
+        pageidno.Value = dm.tagno.ToString();
+        details.Value = dm.age.ToString() + " yrs," + dm.ptnage;
         string DetailsPreview2;
 
         string hasBeenReferredByWord;
         string referedbyinfo;
         DataSet ds = objadms.Financial();
-        string feestype = dm.tms3000 + " " + ds.Tables[0].Rows[0][0].ToString() + dm.nm;
-        if (dm.sname.Length > 3)
+        string feestype = dm.fees + " " + ds.Tables[0].Rows[0][0].ToString() + dm.nm;
+        if (dm.refby.Length > 3)
         {
             hasBeenReferredByWord = " has been referred by ";
-            referedbyinfo = ", " + dm.sname + ",";
+            referedbyinfo = ", " + dm.refby + ",";
         }
         else
         {
@@ -1686,7 +1686,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                +          "<td colspan=\"2\" style=\"text-align:center\">--------------------------------------</td>"
                +          "</tr>"
                +"<tr>"
-               +"<td colspan=\"2\" style=\"text-align:center\">Tag No: " + dm.pid + "</td>"
+               +"<td colspan=\"2\" style=\"text-align:center\">Tag No: " + dm.tagno + "</td>"
                +"</tr>"
                +"<tr>"
                +"<td colspan=\"2\" style=\"text-align:center\">."+ HttpUtility.HtmlEncode(tbl_doctorname.Text) + "</td>"
@@ -1696,7 +1696,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                +" </tr>"
                + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient name : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label""> " + HttpUtility.HtmlEncode(puid.Value) + @"  </label> </td> </tr>"
                + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient Age : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">"+ HttpUtility.HtmlEncode(details.Value) + @"  </label> </td> </tr>"
-               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient Gender : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">"+HttpUtility.HtmlEncode(dm.tm) +@"  </label> </td> </tr>"
+               + @"<tr> <td valign=""top"" class=""item_title""> <label class=""mail_label"">Patient Gender : </label> </td> <td valign=""top"" align=""right""> <label class=""mail_label"">"+HttpUtility.HtmlEncode(dm.ptngender) +@"  </label> </td> </tr>"
                + "<tr>"
                +"<td colspan=\"2\">-------------------------------------------------</td>"
                +" </tr>"

@@ -15,8 +15,8 @@ namespace Edu.com.Demo
             + " from adm_appointment a join adm_patient p on p.ptnid = a.ptnid join ptn_account c on c.uid = a.uid where c.pid = ";
 
         /// <summary>
-        /// The patient of the account's latest booking: pid (0 when none), name (sex), phone (diag),
-        /// date of birth as dd/MM/yyyy (tms2000), address (tms3000) and gender (temp).
+        /// The patient of the account's latest booking: pid (0 when none), name, phone,
+        /// date of birth as dd/MM/yyyy (ptnage), address and gender.
         /// </summary>
         public datetimetype get_last_pt_Info(string pid)
         {
@@ -27,11 +27,11 @@ namespace Edu.com.Demo
             {
                 DataRow r = dt.Rows[0];
                 last.pid = Convert.ToInt32(r["ptnid"]);
-                last.sex = r["ptnname"].ToString();
-                last.diag = r["ptnphone"].ToString();
-                last.tms2000 = new clsCustom().getageddMM(r["ptnage"].ToString());
-                last.tms3000 = r["ptnaddr"].ToString();
-                last.temp = r["ptngender"].ToString();
+                last.ptnname = r["ptnname"].ToString();
+                last.ptnphone = r["ptnphone"].ToString();
+                last.ptnage = new clsCustom().getageddMM(r["ptnage"].ToString());
+                last.ptnaddr = r["ptnaddr"].ToString();
+                last.ptngender = r["ptngender"].ToString();
             }
             return last;
         }

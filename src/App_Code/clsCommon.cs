@@ -174,16 +174,16 @@ namespace Edu.com.Demo
                 + " where a.apptid = " + detailsnumber;
             DataRow r = objcon.Fn_Populate_Datagrid(qry, "ticket", createDBCon()).Tables["ticket"].Rows[0];
             datetimetype dm = new datetimetype();
-            dm.pname = r["ptnname"].ToString();
-            dm.tm1000 = r["booktime"].ToString();
-            dm.tms400 = r["docname"].ToString();
+            dm.ptnname = r["ptnname"].ToString();
+            dm.booktime = r["booktime"].ToString();
+            dm.docname = r["docname"].ToString();
             dm.whn = r["whn"].ToString();
-            dm.pid = Convert.ToInt32(r["tagno"]);
-            dm.tms2000 = new clsCustom().getageddMM(r["ptnage"].ToString());
-            dm.docexp = Age(dm.tms2000);
-            dm.tms3000 = r["fees"].ToString();
-            dm.sname = r["refby"].ToString();
-            dm.tm = r["ptngender"].ToString();
+            dm.tagno = Convert.ToInt32(r["tagno"]);
+            dm.ptnage = new clsCustom().getageddMM(r["ptnage"].ToString());
+            dm.age = Age(dm.ptnage);
+            dm.fees = r["fees"].ToString();
+            dm.refby = r["refby"].ToString();
+            dm.ptngender = r["ptngender"].ToString();
             dm.tran_date = Convert.ToDateTime(r["bookedat"]);
             return dm;
         }

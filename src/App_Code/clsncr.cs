@@ -15,8 +15,8 @@ namespace Edu.com.Demo
         {
             CultureInfo inv = CultureInfo.InvariantCulture;
             string qry = "insert into adm_ymaster (ptnno, sub, tranno, patient_type, credit_type, dname, pmsr, qty, unit, rate, srate, entrydate) values ("
-                + dt.pid + ", '" + dt.sub + "', " + dt.visitid + ", '" + dt.patient_type + "', '" + dt.credit_type + "', '" + dt.dname.Replace("'", "''") + "', "
-                + dt.pmsr.ToString(inv) + ", " + dt.tms1000.ToString(inv) + ", " + dt.unit.ToString(inv) + ", " + dt.rate.ToString(inv) + ", "
+                + dt.pid + ", '" + dt.sub + "', " + dt.tranno + ", '" + dt.patient_type + "', '" + dt.credit_type + "', '" + dt.dname.Replace("'", "''") + "', "
+                + dt.pmsr.ToString(inv) + ", " + dt.qty.ToString(inv) + ", " + dt.unit.ToString(inv) + ", " + dt.rate.ToString(inv) + ", "
                 + dt.srate.ToString(inv) + ", '" + Convert.ToDateTime(dt.whn).ToString("MM/dd/yyyy", inv) + "') returning ymid";
             return new ConnectDb().Fn_Populate_Datagrid(qry, "ym", con).Tables["ym"].Rows[0][0].ToString();
         }

@@ -11,23 +11,23 @@ namespace Edu.com.Demo
         // patient and transaction
         public int pid;
         public string sub;
-        public int visitid;
+        public int tranno;
         public string patient_type;
         public string credit_type;
         public string dname;
         public double pmsr;
-        public double tms1000;
+        public double qty;
         public double unit;
         public double rate;
         public double srate;
         public string whn;
 
-        // last patient: name, phone, date of birth, address, gender
-        public string sex;
-        public string diag;
-        public string tms2000;
-        public string tms3000;
-        public string temp;
+        // patient: name, phone, date of birth (dd/MM/yyyy), address, gender
+        public string ptnname;
+        public string ptnphone;
+        public string ptnage;
+        public string ptnaddr;
+        public string ptngender;
 
         // referer's booking
         public int tagno;
@@ -35,14 +35,13 @@ namespace Edu.com.Demo
         public int docid;
         public int odid;
 
-        // ticket
-        public string pname;
-        public string tm1000;
-        public string tms400;
-        public int docexp;
+        // ticket: also the patient's name, date of birth and gender, and the tag number
+        public string booktime;
+        public string docname;
+        public int age;
+        public string fees;
+        public string refby;
         public string nm;
-        public string sname;
-        public string tm;
         public DateTime tran_date;
     }
 }
