@@ -110,7 +110,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         if (e.CommandSource is LinkButton)
         {
             Session["odid"] = Datagrid3.DataKeys[e.Item.ItemIndex].ToString();
-            dohere(Convert.ToInt32(Datagrid3.DataKeys[e.Item.ItemIndex]));
+            show_visiting_days(Convert.ToInt32(Datagrid3.DataKeys[e.Item.ItemIndex]));
 
         }
     }
@@ -196,7 +196,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         }
 
         if (lblfeesamt.Text.Length == 0)
-            testform(); // the fees of the selected doctor, as Check works them out
+            selected_doctor(); // the fees of the selected doctor, as Check works them out
         final_profit_amt1 = Convert.ToDouble(lblfeesamt.Text);
 
         string Aptnid = objcom.Add_Ptndetails(ptnname, ptnphone, ptnage, ptnaddr, ptngender, locdbcon);
@@ -582,7 +582,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     Datagrid3.DataSource = doctorgrid(dpt, d, tm1);
                     Datagrid3.DataBind();
                     string value = Session["docid"].ToString();
-                    button1_Click(value);
+                    bind_doctor(value);
 
 
 
@@ -703,7 +703,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// To get pid
     /// </summary>
     /// <returns></returns>
-    protected string func()
+    protected string get_pid()
     {
 
         string dpt = Session["StrDeptcode"].ToString();
@@ -711,8 +711,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         loginclass objlgn1 = objlgn.getloginDetails("PTN_SEC", Session["StrUid"].ToString());
         if (objlgn1.Check_status == "T")
         {
-            double lats = ctrltyp(dpt);
-            uptran(lats);
+            double tranno = record_consultation(dpt);
+            uptran(tranno);
             return Session["StrPid"].ToString();
         }
         return null;
@@ -735,7 +735,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// *********************************************
     /// </summary>
     /// <returns></returns>
-    protected double ctrltyp(string dpt)
+    protected double record_consultation(string dpt)
     {
         double tranno;
 
@@ -795,7 +795,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// </summary>
     /// <param name="docname"></param>
     /// <param name="deptname"></param>
-    /// <param name="feesamt"></param>
+    /// <param name="currency"></param>
     /// <param name="docdegree"></param>
     /// <param name="docexp"></param>
     /// <param name="docamount"></param>
@@ -803,7 +803,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// <param name="avldays"></param>
     /// <param name="avl"></param>
     /// <param name="rw"></param>
-    protected void call_common(string docname, string deptname, string feesamt, string docdegree, string docexp, double docamount, string optime, string avldays, string avl, int rw)
+    protected void show_doctor(string docname, string deptname, string currency, string docdegree, string docexp, double docamount, string optime, string avldays, string avl, int rw)
     {
         Label1.Visible = true;
         lbl_confirm_1.Visible = true;
@@ -828,8 +828,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         lbldocexp.Text = docexp + " " + "Yrs";
         lbldocdegre.Text = docdegree;
         lbldocfees.Text = objcom.numFormat(docamount.ToString(),locdbcon) + " (+Service Charge)";
-        lbl_currency.Text = feesamt;
-        lbl_currency1.Text = feesamt;
+        lbl_currency.Text = currency;
+        lbl_currency1.Text = currency;
         lbldocfees1.Text = objcom.numFormat(docamount.ToString(),locdbcon) + " (+Service Charge)";
         lkcheckavldate.Visible = false;
         btnsubmit.Visible = false;
@@ -957,7 +957,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     {
         double final_profit_amt;
         double final_profit_amt1;
-        testform();
+        selected_doctor();
         if (txt_receiving_amount.Text.Length == 0)
         {
             if (ViewState["final_amt"] == null)
@@ -1019,7 +1019,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// It also transfer information from selected datagrid to different controls
     /// *********************************************
     /// </summary>
-    protected void testform()
+    protected void selected_doctor()
     {
         string odid = Session["odid"].ToString();
         lbldocfees1.Visible = false;
@@ -1053,9 +1053,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// If not parameters entered it checks if otherwise submitted using datasource on grid pag  
     /// </summary>
     /// <param name="odid"></param>
-    protected void button1_Click(string odid)
+    protected void bind_doctor(string odid)
     {
-        clsDoctorInfo dohere = new clsDoctorInfo();
         buttongrid d;
         Datagrid3.DataBind();
         Session["odid"] = odid;
@@ -1076,12 +1075,11 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             txtbookdate.Text = dt.ToString("dd/MM/yyyy");
         }
         DateTime date = Convert.ToDateTime(bookdate);
-        int rw;
-        d = dohere.button1_Click(odid, time, bookdate, rw = 0);
+        d = objdoc.get_doc_details(odid, time, bookdate, 0);
         if (d != null)
         {
 
-            call_common(d.docname, d.deptname, d.docfeesfinal, d.docdegree, d.docexp, d.docamount, d.optime, d.avldays, d.avl, d.rw);
+            show_doctor(d.docname, d.deptname, d.currency, d.docdegree, d.docexp, d.docamount, d.optime, d.avldays, d.avl, d.rw);
         }
         else
         {
@@ -1155,7 +1153,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         bookdate = Convert.ToDateTime(objadms.getdateddMM1(txtbookdate.Text));
         time = Session["time"].ToString();
 
-        pid = Convert.ToInt32(func());
+        pid = Convert.ToInt32(get_pid());
         int book = 1;
 
         object[] parm = new object[19];
@@ -1590,7 +1588,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// *********************************************
     /// </summary>
     /// <param name="odid"></param>
-    protected void dohere(int odid)
+    protected void show_visiting_days(int odid)
     {
         string qry = "select d.docname, v.visingd, v.first_vtime as \"first_Vtime\", v.second_vtime as \"second_Vtime\""
             + " from adm_doctor_vtime v join adm_doctor d on d.odid = v.odid where v.odid = " + odid + " order by weekday_no(v.visingd)";

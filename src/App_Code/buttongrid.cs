@@ -7,7 +7,7 @@ namespace Edu.com.Demo
     {
         public string docname;
         public string deptname;
-        public string docfeesfinal;
+        public string currency;
         public string docdegree;
         public string docexp;
         public double docamount;

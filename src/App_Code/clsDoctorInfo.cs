@@ -25,7 +25,7 @@ namespace Edu.com.Demo
         /// experience, fees, the time, the visiting days, availability (On Leave that date, else the doctor's status)
         /// and the doctor's row in the doctor grid (the department's doctors by name). Null for an unknown doctor.
         /// </summary>
-        public buttongrid button1_Click(string odid, string time, string bookdate, int rw)
+        public buttongrid get_doc_details(string odid, string time, string bookdate, int rw)
         {
             string dt = "to_date('" + Convert.ToDateTime(bookdate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "', 'MM/DD/YYYY')";
             string qry = "select d.docname, t.deptname, h.currency, d.docdegree, d.docexp, d.docfees,"
@@ -42,7 +42,7 @@ namespace Edu.com.Demo
             buttongrid d = new buttongrid();
             d.docname = r["docname"].ToString();
             d.deptname = r["deptname"].ToString();
-            d.docfeesfinal = r["currency"].ToString();
+            d.currency = r["currency"].ToString();
             d.docdegree = r["docdegree"].ToString();
             d.docexp = r["docexp"].ToString();
             d.docamount = Convert.ToDouble(r["docfees"]);
