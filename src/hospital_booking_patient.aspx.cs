@@ -184,20 +184,20 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         if (ptnaddr == "")
             ptnaddr = "NONE";
 
-        double final_profit_amt, final_profit_amt1;
+        double received_amt, fees_amt;
 
-        if (ViewState["final_profit_amt"] == null)
+        if (ViewState["received_amt"] == null)
         {
-            final_profit_amt = txt_receiving_amount.Text.Length == 0 ? 0.0 : Convert.ToDouble(txt_receiving_amount.Text);
+            received_amt = txt_receiving_amount.Text.Length == 0 ? 0.0 : Convert.ToDouble(txt_receiving_amount.Text);
         }
         else
         {
-            final_profit_amt = Convert.ToDouble(ViewState["final_profit_amt"]);
+            received_amt = Convert.ToDouble(ViewState["received_amt"]);
         }
 
         if (lblfeesamt.Text.Length == 0)
             selected_doctor(); // the fees of the selected doctor, as Check works them out
-        final_profit_amt1 = Convert.ToDouble(lblfeesamt.Text);
+        fees_amt = Convert.ToDouble(lblfeesamt.Text);
 
         string Aptnid = objcom.Add_Ptndetails(ptnname, ptnphone, ptnage, ptnaddr, ptngender, locdbcon);
         int pid = Convert.ToInt32(Aptnid);
@@ -216,8 +216,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         parm[10] = ptnaddr;
         parm[11] = ptngender;
         parm[12] = Session["StrUid"].ToString(); // if any change make change in clspatient with line number 255,
-        parm[13] = final_profit_amt;
-        parm[14] = final_profit_amt1;
+        parm[13] = received_amt;
+        parm[14] = fees_amt;
         parm[15] = rb_s_time.Checked;  //special time
         parm[16] = rb_f_time.Checked;
         parm[17] = Convert.ToDateTime(book_dt).ToShortTimeString();
@@ -955,42 +955,42 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// </summary>
     protected void chkdoctorfees()
     {
-        double final_profit_amt;
-        double final_profit_amt1;
+        double received_amt;
+        double fees_amt;
         selected_doctor();
         if (txt_receiving_amount.Text.Length == 0)
         {
             if (ViewState["final_amt"] == null)
             {
-                final_profit_amt = 0.0;
+                received_amt = 0.0;
             }
             else
             {
-                final_profit_amt = Convert.ToDouble(ViewState["final_amt"]);
+                received_amt = Convert.ToDouble(ViewState["final_amt"]);
             }
-            ViewState["final_profit_amt"] = final_profit_amt;
+            ViewState["received_amt"] = received_amt;
         }
         else
         {
-            final_profit_amt = Convert.ToDouble(txt_receiving_amount.Text);
-            ViewState["final_profit_amt"] = final_profit_amt;
+            received_amt = Convert.ToDouble(txt_receiving_amount.Text);
+            ViewState["received_amt"] = received_amt;
         }
 
-        final_profit_amt1 = Convert.ToDouble(lblfeesamt.Text);
-        ViewState["final_profit_amt1"] = final_profit_amt1;
+        fees_amt = Convert.ToDouble(lblfeesamt.Text);
+        ViewState["fees_amt"] = fees_amt;
 
         patient_type();
 
         double additional_due_amt;
         if (objp.check_address(txtpaddr.Text) == "NO")
-            additional_due_amt = objp.Additional_due_fees(final_profit_amt, final_profit_amt1);
+            additional_due_amt = objp.Additional_due_fees(received_amt, fees_amt);
         else
             additional_due_amt = 0.0;
         if (additional_due_amt > 0.0)
         {
             lbl_currency2.Text = objadms.Financial().Tables[0].Rows[0][0].ToString();
             lbl_final_msg.Text = objcom.numFormat(additional_due_amt.ToString(), locdbcon);
-            lblmsg.Text = "* Jaltabex has detected that the entered patient's information is not valid. So, " + lbl_currency2.Text + " " + objcom.numFormat(additional_due_amt.ToString(),locdbcon) + " is added here. After getting it from patient's address, make him/her an " + lbl_currency2.Text + "  " + objcom.numFormat(final_profit_amt.ToString(),locdbcon) + " paid patient";
+            lblmsg.Text = "* Jaltabex has detected that the entered patient's information is not valid. So, " + lbl_currency2.Text + " " + objcom.numFormat(additional_due_amt.ToString(),locdbcon) + " is added here. After getting it from patient's address, make him/her an " + lbl_currency2.Text + "  " + objcom.numFormat(received_amt.ToString(),locdbcon) + " paid patient";
             lbl_final_msg.Visible = true;
             btn_due_clearance.Visible = true;
         }
@@ -1131,10 +1131,10 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         datetimetype rfm = new datetimetype();
         purpose = 0; transid = " "; doctorid = 0; odid = -9999; pid = -9999;
         bookdate = DateTime.MaxValue; time = "99:99:99";
-        double final_profit_amt, final_profit_amt1;
+        double received_amt, fees_amt;
 
-        final_profit_amt = Convert.ToDouble(ViewState["final_profit_amt"]);
-        final_profit_amt1 = Convert.ToDouble(ViewState["final_profit_amt1"]);
+        received_amt = Convert.ToDouble(ViewState["received_amt"]);
+        fees_amt = Convert.ToDouble(ViewState["fees_amt"]);
 
         if (chk_terms.Checked != true)
         {
@@ -1177,8 +1177,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             parm[11] = "FEMALE";
         }
         parm[12] = Session["StrUid"].ToString(); // if any change make change in clspatient with line number 255,
-        parm[13] = final_profit_amt;
-        parm[14] = final_profit_amt1;
+        parm[13] = received_amt;
+        parm[14] = fees_amt;
         parm[15] = rb_s_time.Checked;
         parm[16] = rb_f_time.Checked;
         parm[17] =  Convert.ToDateTime(bookdate).ToShortTimeString();
@@ -1206,8 +1206,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                 parm1[8] = 0;
                 claimed_amt2 = objcom.Proc_Exec_account_1("FinUpdate", parm1);
                 parm[18] = claimed_amt2;
-                final_profit_amt = final_profit_amt + actual_due_clr_amt;
-                parm[13] = final_profit_amt;
+                received_amt = received_amt + actual_due_clr_amt;
+                parm[13] = received_amt;
             }
             else
             {
@@ -1253,7 +1253,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         }
         else
         {
-            if ((final_profit_amt == 0.00 || final_profit_amt < final_profit_amt1) && (rbReffered_yes.Checked == false))
+            if ((received_amt == 0.00 || received_amt < fees_amt) && (rbReffered_yes.Checked == false))
             {
                 lblmsg.Text = "Please receive full payment";
                 return;
@@ -1364,8 +1364,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                         claimed_amt2 = objcom.Proc_Exec_account_1("FinUpdate", parm1);
                         
                         parm[18] = claimed_amt2;
-                        final_profit_amt = final_profit_amt + actual_due_clr_amt;
-                        parm[13] = final_profit_amt;
+                        received_amt = received_amt + actual_due_clr_amt;
+                        parm[13] = received_amt;
                     }
                     else
                     {
@@ -1409,7 +1409,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         double actual_claimed_amt;
 
         actual_due_clr_amt = Convert.ToDouble(lbl_final_msg.Text);
-        actual_claimed_amt = Convert.ToDouble(ViewState["final_profit_amt"]) + actual_due_clr_amt;
+        actual_claimed_amt = Convert.ToDouble(ViewState["received_amt"]) + actual_due_clr_amt;
         divtag.Visible = true;
         lblfeesamt.Text = objcom.numFormat(actual_claimed_amt.ToString(),locdbcon);
     }
@@ -1607,7 +1607,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// </summary>
     protected void viewstate()
     {
-        ViewState["final_profit_amt"] = null;
+        ViewState["received_amt"] = null;
         ViewState["final_amt"] = null;
     }
 
