@@ -6,7 +6,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using System.Data.SqlClient;
 using Edu.com.Demo;
 
 using System.Globalization;
@@ -16,15 +15,11 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 {
     clsCommon objcom = new clsCommon();
     ConnectDb objcon = new ConnectDb();
-    datetimetype last = new datetimetype();
     clsCustom objadms = new clsCustom();
-    string last_surg_date = "";
-    string last_surg_time = "";
     clsPatientInfo objpatient = new clsPatientInfo();
     clsDoctorInfo objdoc = new clsDoctorInfo();
     clsAddPatient objp = new clsAddPatient();
     objLogin objlogin = new objLogin();
-    objLogin objlgn = new objLogin();
     string locdbcon = clsCommon.createDBCon();
     string Licence = System.Configuration.ConfigurationManager.AppSettings["Licence"];
 
@@ -57,7 +52,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             }
 
             lkcheckavldate.Attributes.Add("onclick", "return chk(Form1);");
-            clsCustom objadms = new clsCustom();
             DataSet ds = objadms.Financial();
             lblcurrency1.Text = ds.Tables[0].Rows[0][0].ToString();
             lblcurrency.Text = ds.Tables[0].Rows[0][0].ToString();
@@ -65,8 +59,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
             if (Request.Cookies["patient"] != null && Request.Cookies["patient"]["ptnid"] != null)
             {
-                clspatient as2 = new clspatient();
-                DataSet dds = as2.get_ptndetails(Request.Cookies["patient"]["ptnid"].ToString());
+                DataSet dds = new clspatient().get_ptndetails(Request.Cookies["patient"]["ptnid"]);
                 if (dds.Tables[0].Rows.Count > 0)
                 {
                     txtpname.Text = dds.Tables[0].Rows[0]["ptnname"].ToString();
@@ -82,7 +75,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     }
                     // change DateFormat MM/dd/yyyy to dd/MM/yyyy
                     txtage.Text = objadms.getageddMM(dds.Tables[0].Rows[0]["ptnage"].ToString());
-                    txtpid.Text = "PTN" + Request.Cookies["patient"]["ptnid"].ToString();
+                    txtpid.Text = "PTN" + Request.Cookies["patient"]["ptnid"];
                 }
             }
         }
@@ -127,8 +120,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// </summary>
     protected void btnsubmit_Click(object sender, ImageClickEventArgs e)
     {
-        clsCustom objadms = new clsCustom();
-
         // as per required by hospital
         string ptnname = txtpname.Text;
         string ptnphone = pphno.Text;
@@ -250,11 +241,11 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         {
             if (arrayMessages[3] == "mail_error")
             {
-                lblmsg.Text = objcom.errormsg(arrayMessages[0].ToString(), arrayMessages[1].ToString(), arrayMessages[2].ToString()) + " Your Account has been created and booked. Mail not Delivered due to time out, so please visit our Account Tab to Check Your Ticket.";
+                lblmsg.Text = objcom.errormsg(arrayMessages[0], arrayMessages[1], arrayMessages[2]) + " Your Account has been created and booked. Mail not Delivered due to time out, so please visit our Account Tab to Check Your Ticket.";
             }
             else
             {
-                lblmsg.Text = objcom.errormsg(arrayMessages[0].ToString(), arrayMessages[1].ToString(), arrayMessages[2].ToString());
+                lblmsg.Text = objcom.errormsg(arrayMessages[0], arrayMessages[1], arrayMessages[2]);
             }
         }
     }
@@ -293,11 +284,10 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     }
     protected void btn_verify_Click(object sender, ImageClickEventArgs e)
     {
-        datetimetype last = new datetimetype();
         string ptnid = txt_prev_pid.Text.Trim();
         string ptnbill_no = txt_prev_billno.Text.Trim();
         string ptnphone = txt_prev_contact.Text.Trim();
-        last = objp.get_last_pt_Info(Session["StrPid"].ToString());
+        datetimetype last = objp.get_last_pt_Info(Session["StrPid"].ToString());
         rfinf[] found;
 
         if (last.pid == 0)
@@ -361,8 +351,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             chk_prev_patientinfo.Checked = false;
             btnsubmit.Visible = true;
             tr_prev_information.Visible = false;
-            datetimetype last = new datetimetype();
-            last = objp.get_last_pt_Info(Session["StrPid"].ToString());
+            datetimetype last = objp.get_last_pt_Info(Session["StrPid"].ToString());
             if (last.pid == 0)
             {
                 chk_prev_patientinfo.Enabled = false;
@@ -401,11 +390,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
     protected void lkcheckavldate_Click(object sender, EventArgs e)
     {
-        clsCustom objadms = new clsCustom();
-
-        string odid = Session["StrDcode"].ToString();
-        string bookdate = objadms.getdateddMM1(txtbookdate.Text);
-        string time = Session["time"].ToString();
         chkdoctorfees();
     }
 
@@ -415,7 +399,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         lbltime.Text = "";
         rb_f_time.Checked = false;
         rb_s_time.Checked = false;
-        txtbookdate.Text = ((DateTime)Calendar1.SelectedDate).ToString("dd/MM/yyyy");
+        txtbookdate.Text = Calendar1.SelectedDate.ToString("dd/MM/yyyy");
         lkcheckavldate.Visible = true;
         tr_book_time.Visible = true;
         Calendar1.Visible = false;
@@ -509,8 +493,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// </summary>
     protected void functionCheckAvailability()
     {
-        clsCustom objadms = new clsCustom();
-
         string odid = Session["StrDcode"].ToString();
 
 
@@ -588,7 +570,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
                     if (t == "yes")
                     {
-                        clsDoctorInfo objdoc = new clsDoctorInfo();
                         string docname = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[0].Text;
                         string deptname = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[1].Text;
                         string docdegree = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[2].Text;
@@ -611,7 +592,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     if (t == "yes")
                     {
 
-                        clsDoctorInfo objdoc = new clsDoctorInfo();
                         string docname = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[0].Text;
                         string deptname = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[1].Text;
                         string docdegree = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[2].Text;
@@ -634,8 +614,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     }
                     if (chk_prev_patientinfo.Checked == true)
                     {
-                        datetimetype last = new datetimetype();
-                        last = objp.get_last_pt_Info(Session["StrPid"].ToString());
+                        datetimetype last = objp.get_last_pt_Info(Session["StrPid"].ToString());
                         if (last.pid == 0)
                         {
                             txtpname.Text = "";
@@ -677,9 +656,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                         }
                         else
                         {
-                            DateTime d = new DateTime();
-                            d = Convert.ToDateTime("2008/01/01");
-                            txtage.Text = objadms.getagemmdd(d);
+                            txtage.Text = objadms.getagemmdd(Convert.ToDateTime("2008/01/01"));
                         }
                     }
                 }
@@ -708,8 +685,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
         string dpt = Session["StrDeptcode"].ToString();
 
-        loginclass objlgn1 = objlgn.getloginDetails("PTN_SEC", Session["StrUid"].ToString());
-        if (objlgn1.Check_status == "T")
+        loginclass lgn = objlogin.getloginDetails("PTN_SEC", Session["StrUid"].ToString());
+        if (lgn.Check_status == "T")
         {
             double tranno = record_consultation(dpt);
             uptran(tranno);
@@ -762,12 +739,12 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         if (ymdt != maxdate)
         {
             tranno = objhosp.max_tranno(maxdate, Session["StrPid"].ToString(), locdbcon);
-            string ymmid; datetimetype dt = new datetimetype();
+            datetimetype dt = new datetimetype();
             dt.pid = Convert.ToInt32(Session["StrPid"]); dt.sub = "consultation"; dt.tranno = Convert.ToInt32(tranno);
             dt.patient_type = "General/Regular"; dt.credit_type = "O/P"; dt.dname = dpt; dt.pmsr = 1;
             dt.qty = 1; dt.unit = 1; dt.rate = 0;
             dt.whn = Convert.ToDateTime(maxdate).ToShortDateString(); dt.srate = 0;
-            ymmid = objncr.y_m_master(dt, locdbcon);
+            objncr.y_m_master(dt, locdbcon);
             return tranno;
         }
         else
@@ -778,10 +755,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             int pid = Convert.ToInt32(Session["StrPid"].ToString());
 
             objncr.y_m_status(ymid1, pid, "Admitted", locdbcon);
-            string purpose5 = "consultation";
-
-            loginclass objlgn1 = objlgn.getloginDetails("PTN_SEC", Session["StrUid"].ToString());
-            objcom.adtran(purpose5, Session["StrPid"].ToString(), objlgn1.User_number, dpt, "ymtran", locdbcon);
+            loginclass lgn = objlogin.getloginDetails("PTN_SEC", Session["StrUid"].ToString());
+            objcom.adtran("consultation", Session["StrPid"].ToString(), lgn.User_number, dpt, "ymtran", locdbcon);
             return tranno;
         }
     }
@@ -875,9 +850,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     /// </summary>
     protected void patient_type()
     {
-        objp = new clsAddPatient();
-        clsCustom objadms = new clsCustom();
-
         rfinf[] found;
         string ptnid = txtpid.Text.Trim();
         if (ptnid.Length != 0)
@@ -1033,12 +1005,9 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         Session["StrOptim"] = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[5].Text;
         Session["StrOpdays"] = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[6].Text;
         Session["StrAvl"] = Datagrid3.Items[Datagrid3.SelectedIndex].Cells[7].Text;
-        string aa = clsCommon.createDBCon();
-        ConnectDb objcon = new ConnectDb();
-        DataTable dt = objcon.Fn_Populate_Datagrid("select dept_code from adm_department where deptname ='" + Datagrid3.Items[Datagrid3.SelectedIndex].Cells[1].Text.Replace("'", "''") + "'", "Dept",aa).Tables["Dept"];
+        DataTable dt = objcon.Fn_Populate_Datagrid("select dept_code from adm_department where deptname ='" + Datagrid3.Items[Datagrid3.SelectedIndex].Cells[1].Text.Replace("'", "''") + "'", "Dept",locdbcon).Tables["Dept"];
         Session["StrDeptcode"] = dt.Rows[0][0].ToString();
         Session["docid"] = Datagrid3.DataKeys[Datagrid3.SelectedIndex].ToString();
-        string pid = Session["StrPid"].ToString();
         string purpose = Session["StrPurpose"].ToString();
         if (purpose == "Consultation")
         {
@@ -1062,8 +1031,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         string time;
         if (Request.QueryString["realod"] == "uesr")
         {
-            string aa = clsCommon.createDBCon();
-            time = objlogin.Decrypt(Request.QueryString["etime"], aa);
+            time = objlogin.Decrypt(Request.QueryString["etime"], locdbcon);
             txtbookdate.Text = Request.QueryString["date"];
             bookdate = objadms.getdateddMM1(txtbookdate.Text);
         }
@@ -1074,7 +1042,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             time = Session["time"].ToString();
             txtbookdate.Text = dt.ToString("dd/MM/yyyy");
         }
-        DateTime date = Convert.ToDateTime(bookdate);
         d = objdoc.get_doc_details(odid, time, bookdate, 0);
         if (d != null)
         {
@@ -1181,7 +1148,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         parm[14] = fees_amt;
         parm[15] = rb_s_time.Checked;
         parm[16] = rb_f_time.Checked;
-        parm[17] =  Convert.ToDateTime(bookdate).ToShortTimeString();
+        parm[17] =  bookdate.ToShortTimeString();
 
         if (Request.Cookies["patient"] != null && Request.Cookies["patient"]["ptnid"] != null)
         {
@@ -1243,11 +1210,11 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             {
                 if (arrayMessages[3] == "mail_error")
                 {
-                    lblmsg.Text = objcom.errormsg(arrayMessages[0].ToString(), arrayMessages[1].ToString(), arrayMessages[2].ToString()) + " Your Account has been created and booked. Mail not Delivered due to time out, so please visit our Account Tab to Check Your Ticket.";
+                    lblmsg.Text = objcom.errormsg(arrayMessages[0], arrayMessages[1], arrayMessages[2]) + " Your Account has been created and booked. Mail not Delivered due to time out, so please visit our Account Tab to Check Your Ticket.";
                 }
                 else
                 {
-                    lblmsg.Text = objcom.errormsg(arrayMessages[0].ToString(), arrayMessages[1].ToString(), arrayMessages[2].ToString());
+                    lblmsg.Text = objcom.errormsg(arrayMessages[0], arrayMessages[1], arrayMessages[2]);
                 }
             }
         }
@@ -1319,7 +1286,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     }
                     else
                     {
-                        lblmsg.Text = objcom.errormsg(arrayMessages[0].ToString(), arrayMessages[1].ToString(), arrayMessages[2].ToString());
+                        lblmsg.Text = objcom.errormsg(arrayMessages[0], arrayMessages[1], arrayMessages[2]);
                     }
                 }
 
@@ -1327,12 +1294,10 @@ public partial class hospital_booking_patient : System.Web.UI.Page
             }
             else
             {
-                datetimetype last = new datetimetype();
-
                 double actual_due_clr_amt;
                 double claimed_amt2 = 0.0;
 
-                last = objp.get_last_pt_Info(Session["StrPid"].ToString());
+                datetimetype last = objp.get_last_pt_Info(Session["StrPid"].ToString());
                 if (last.pid == 0)
                 {
                     lblmsg.Text = "You can not proceed. No Previous Patient Information";
@@ -1397,7 +1362,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
                     }
                     else
                     {
-                        lblmsg.Text = objcom.errormsg(arrayMessages[0].ToString(), arrayMessages[1].ToString(), arrayMessages[2].ToString());
+                        lblmsg.Text = objcom.errormsg(arrayMessages[0], arrayMessages[1], arrayMessages[2]);
                     }
                 }
             }
@@ -1424,8 +1389,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
     protected void chk_prev_patientinfo_CheckedChanged(object sender, EventArgs e)
     {
-        datetimetype last = new datetimetype();
-        last = objp.get_last_pt_Info(Session["StrPid"].ToString());
+        datetimetype last = objp.get_last_pt_Info(Session["StrPid"].ToString());
         rfinf[] found;
         string ptnid = last.pid.ToString();
 
@@ -1463,11 +1427,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
     protected void chk_clearance_Click(object sender, EventArgs e)
     {
-        clsCommon objcom = new clsCommon();
-        ConnectDb objcon = new ConnectDb();
-        clsCustom objadms = new clsCustom();
-
-        datetimetype last = new datetimetype();
         int pid = Convert.ToInt32(Session["StrPid"]);
         double lastpmsr;
         double lastunit;
@@ -1485,8 +1444,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         objcom.Proc_Exec_account_1("FinUpdate", parm);
 
         string qry = "select pmsr, unit from adm_ymaster where ymid in(select max(ymid) from adm_ymaster where ptnno='" + pid + "')";
-        string cs = clsCommon.createDBCon();
-        DataTable dt = objcon.Fn_Populate_Datagrid(qry, "q", cs).Tables["q"];
+        DataTable dt = objcon.Fn_Populate_Datagrid(qry, "q", locdbcon).Tables["q"];
         txt_pay_due.Visible = false;
         lbl_due_pay.Visible = false;
         lbl_pay_due.Visible = false;
@@ -1503,7 +1461,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
         qry = "update adm_ymaster set pmsr=" + (lastpmsr + 1) + ",unit=" + (lastunit + 1) + "  " +
            "where ymid in(select max(ymid) from adm_ymaster where ptnno='" + pid + "')";
-        int dd = objcon.Exefunc(qry,locdbcon);
+        objcon.Exefunc(qry,locdbcon);
 
     }
 
@@ -1540,18 +1498,11 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
     protected void gv_edit(object sender, GridViewEditEventArgs e)
     {
-        int T = Convert.ToInt32(e.NewEditIndex);
         string odid = Session["odid"].ToString();
-        string optime = gv_visitDT_existing.Rows[T].Cells[3].Text;
-        string date = gv_visitDT_existing.Rows[T].Cells[2].Text;
+        string optime = gv_visitDT_existing.Rows[e.NewEditIndex].Cells[3].Text;
 
-
-        clsCommon objcom = new clsCommon();
-        string aa = clsCommon.createDBCon();
         string enOptime = objlogin.Encrypt(optime);
-        string decOptime = objlogin.Decrypt(enOptime, locdbcon);
         string enodid = objlogin.Encrypt(odid);
-        string deodid = objlogin.Decrypt(enodid, locdbcon);
 
         string jss = "<script language=\"javascript\">";
 
@@ -1634,24 +1585,8 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         tbl_visiting_day.Text = Convert.ToDateTime(dm.whn).ToLongDateString();
         pageidno.Value = dm.tagno.ToString();
         details.Value = dm.age.ToString() + " yrs," + dm.ptnage;
-        string DetailsPreview2;
 
-        string hasBeenReferredByWord;
-        string referedbyinfo;
-        DataSet ds = objadms.Financial();
-        string feestype = dm.fees + " " + ds.Tables[0].Rows[0][0].ToString() + dm.nm;
-        if (dm.refby.Length > 3)
-        {
-            hasBeenReferredByWord = " has been referred by ";
-            referedbyinfo = ", " + dm.refby + ",";
-        }
-        else
-        {
-            referedbyinfo = "";
-            hasBeenReferredByWord = ".";
-        }
-
-        return DetailsPreview2 = "<html style=\"-moz-transition: background-color 200ms linear\" dir=\"ltr\"><head> <meta charset=\"utf-8\"> <title>Appointment's Confirmation & Tag No</title> <style>::-webkit-scrollbar{width:12px;height:12px; -webkit-appearance: none; display: block;}::-webkit-scrollbar-track{border:0}::-webkit-scrollbar-thumb{background-color:rgba(0,0,0,.1);box-shadow:inset 1px 1px 0 rgba(0,0,0,.1), inset 0 -1px 0 rgba(0,0,0,.07);border:0; background-color: #ffffff;}::-webkit-scrollbar-corner{background-color:transparent}.scrollbar-overlay::-webkit-scrollbar-thumb, body::-webkit-scrollbar-thumb{border:2px solid #fff; background-color: #ffffff;}.scrollbar-overlay::-webkit-scrollbar-track, body::-webkit-scrollbar-track{border:2px solid"
+        return "<html style=\"-moz-transition: background-color 200ms linear\" dir=\"ltr\"><head> <meta charset=\"utf-8\"> <title>Appointment's Confirmation & Tag No</title> <style>::-webkit-scrollbar{width:12px;height:12px; -webkit-appearance: none; display: block;}::-webkit-scrollbar-track{border:0}::-webkit-scrollbar-thumb{background-color:rgba(0,0,0,.1);box-shadow:inset 1px 1px 0 rgba(0,0,0,.1), inset 0 -1px 0 rgba(0,0,0,.07);border:0; background-color: #ffffff;}::-webkit-scrollbar-corner{background-color:transparent}.scrollbar-overlay::-webkit-scrollbar-thumb, body::-webkit-scrollbar-thumb{border:2px solid #fff; background-color: #ffffff;}.scrollbar-overlay::-webkit-scrollbar-track, body::-webkit-scrollbar-track{border:2px solid"
                + " #fff; background-color: #ffffff;}::-webkit-scrollbar-thumb:vertical{min-height: 30px;}::-webkit-scrollbar-thumb:horizontal{min-width: 30px;}</style>"
                + "<style>::-webkit-scrollbar{width:12px;height:12px;-webkit-appearance: none; display: block;}::-webkit-scrollbar-track{border:0}::-webkit-scrollbar-thumb{background-color:rgba(0,0,0,.1);box-shadow:inset 1px 1px 0 rgba(0,0,0,.1), inset 0 -1px 0 rgba(0,0,0,.07);border:0; background-color: #ffffff;}::-webkit-scrollbar-corner{background-color:transparent}.scrollbar-overlay::-webkit-scrollbar-thumb, body::-webkit-scrollbar-thumb{border:2px solid"
                + " #fff; background-color: #ffffff;}.scrollbar-overlay::-webkit-scrollbar-track, body::-webkit-scrollbar-track{border:2px solid #fff; background-color: #ffffff;}::-webkit-scrollbar-thumb:vertical{min-height: 30px;}::-webkit-scrollbar-thumb:horizontal{min-width: 30px;}</style>"

@@ -161,15 +161,14 @@ namespace Edu.com.Demo
 
         /// <summary>
         /// Details of an appointment for its ticket: patient (name, age, date of birth, gender), doctor,
-        /// visiting day and time, tag number (the order of the booking at that doctor's time), fees,
-        /// referer and the time it was booked.
+        /// visiting day and time, tag number (the order of the booking at that doctor's time) and the time it was booked.
         /// </summary>
         public datetimetype BookInfotoprint(int detailsnumber)
         {
             string qry = "select p.ptnname, a.booktime, d.docname, to_char(a.bookdate, 'MM/DD/YYYY') as whn,"
                 + " (select count(*) from adm_appointment b where b.odid = a.odid and b.bookdate = a.bookdate"
                 + " and b.booktime = a.booktime and b.apptid <= a.apptid) as tagno,"
-                + " p.ptnage, a.fees, a.refby, p.ptngender, a.bookedat"
+                + " p.ptnage, p.ptngender, a.bookedat"
                 + " from adm_appointment a join adm_patient p on p.ptnid = a.ptnid join adm_doctor d on d.odid = a.odid"
                 + " where a.apptid = " + detailsnumber;
             DataRow r = objcon.Fn_Populate_Datagrid(qry, "ticket", createDBCon()).Tables["ticket"].Rows[0];
@@ -181,8 +180,6 @@ namespace Edu.com.Demo
             dm.tagno = Convert.ToInt32(r["tagno"]);
             dm.ptnage = new clsCustom().getageddMM(r["ptnage"].ToString());
             dm.age = Age(dm.ptnage);
-            dm.fees = r["fees"].ToString();
-            dm.refby = r["refby"].ToString();
             dm.ptngender = r["ptngender"].ToString();
             dm.tran_date = Convert.ToDateTime(r["bookedat"]);
             return dm;

@@ -39,9 +39,6 @@ namespace Edu.com.Demo
         public string booktime;
         public string docname;
         public int age;
-        public string fees;
-        public string refby;
-        public string nm;
         public DateTime tran_date;
     }
 }
