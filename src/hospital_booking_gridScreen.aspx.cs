@@ -28,9 +28,9 @@ public partial class hospital_booking_gridScreen : System.Web.UI.Page
     /// </summary>
     protected void Calendar1_SelectionChanged(object sender, EventArgs e)
     {
-        string aa = clsCommon.createDBCon();
-        string odid = objlogin.Decrypt(Request.QueryString["eodid"], aa);
-        string time = objlogin.Decrypt(Request.QueryString["etime"], aa);
+        string con = clsCommon.createDBCon();
+        string odid = objlogin.Decrypt(Request.QueryString["eodid"], con);
+        string time = objlogin.Decrypt(Request.QueryString["etime"], con);
         new clsDoctorInfo().bookingSession(Session, odid, Calendar1.SelectedDate, time);
         Response.Redirect("hospital_booking_patient.aspx?realod=uesr&epid=" + objlogin.Encrypt(Session["StrPid"].ToString())
             + "&eodid=" + Request.QueryString["eodid"] + "&etime=" + Request.QueryString["etime"]

@@ -1112,7 +1112,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         string purpose1 = Session["StrPurpose"].ToString();
         int tagno = purpose1 == "Consultation" ? 10 : Convert.ToInt32(purpose1); // a consultation is booked as purpose 10 (btnsubmit_Click)
 
-        rfm = objpatient.getDetailsFromMaxSeukTagno_asReferer(tagno);
+        rfm = objpatient.getDetailsFromMaxTagno_asReferer(tagno);
         purpose = rfm.tagno;
         transid = rfm.transid;
         doctorid = rfm.docid;

@@ -20,7 +20,7 @@ namespace Edu.com.Demo
         /// <summary>
         /// The latest booking of the given purpose (tag number): its purpose, bill number and doctor.
         /// </summary>
-        public datetimetype getDetailsFromMaxSeukTagno_asReferer(int tagno)
+        public datetimetype getDetailsFromMaxTagno_asReferer(int tagno)
         {
             datetimetype rfm = new datetimetype();
             DataTable dt = new ConnectDb().Fn_Populate_Datagrid("select purpose, billno, odid from adm_appointment where purpose = " + tagno
