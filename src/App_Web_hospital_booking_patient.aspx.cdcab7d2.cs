@@ -85,7 +85,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 	protected System.Web.UI.WebControls.LinkButton Linkbutton10;
 	protected System.Web.UI.WebControls.LinkButton Linkbutton3;
 
-	private int z;
+	private int booking_full;
 	private int i_error;
 
 	#region Web Form Designer generated code
@@ -119,7 +119,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 	String age="";
 	String date="";
 	String time="";
-	String date43 = "";
+	String login_date = "";
 
 	#endregion
 	string patient_type { get { return Convert.ToString(ViewState["patient_type"]); } set { ViewState["patient_type"] = value; } }
@@ -376,12 +376,12 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 			command.Parameters.AddWithValue("@odid",Session["did"].ToString());
 			command.Parameters.AddWithValue("@hid",Session["hhid"].ToString());
 			command.Parameters.AddWithValue("@vday",ViewState["vday"].ToString());
-			string fees = command.ExecuteScalar().ToString();
+			string ptime = command.ExecuteScalar().ToString();
 
-			Session["timep"]=fees;
+			Session["timep"]=ptime;
 
-			string mm = fees.Substring(3,2);
-			string hh = fees.Substring(0,2);
+			string mm = ptime.Substring(3,2);
+			string hh = ptime.Substring(0,2);
 			SqlTransaction trans = null;
 			if(txtdname.Text=="" && txtaddrd.Text=="" && txtdphno.Text=="")
 			{
@@ -403,7 +403,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 				command.Parameters.AddWithValue("@pname",txtpname.Text);
 				command.Parameters.AddWithValue("@ptphno",pphno.Text);
 				command.Parameters.AddWithValue("@paddr",txtpaddr.Text);
-				command.Parameters.AddWithValue("@ptime",fees);
+				command.Parameters.AddWithValue("@ptime",ptime);
 				command.Parameters.AddWithValue("@pbookdate",txtbookdate.Text);
 				command.Parameters.AddWithValue("@padmin",Session["uname"].ToString());
 				command.Parameters.AddWithValue("@billno",billno);
@@ -603,7 +603,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 				command.Parameters.AddWithValue("@pname",txtpname.Text);
 				command.Parameters.AddWithValue("@ptphno",pphno.Text);
 				command.Parameters.AddWithValue("@paddr",txtpaddr.Text);
-				command.Parameters.AddWithValue("@ptime",fees);
+				command.Parameters.AddWithValue("@ptime",ptime);
 				command.Parameters.AddWithValue("@pbookdate",txtbookdate.Text);
 				command.Parameters.AddWithValue("@refdocname",txtdname.Text);
 				command.Parameters.AddWithValue("@refdocaddr",txtaddrd.Text);
@@ -875,7 +875,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 							    {
 								    lbltime.Text = "Booking Full on this date,Please select other date";
 								    Page.ClientScript.RegisterStartupScript(GetType(),"GrtAlert","<script language=javascript>alert('Booking Full on this date,Please select other date.');</script>");
-								    z=1;
+								    booking_full=1;
 							    }
 							    break;
 						    }
@@ -971,7 +971,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 						string sql;
 						try
 						{
-							if(z==1)
+							if(booking_full==1)
 							{
 								lblmsg.Text="Booking Full on this date,Please select other date";
 								i_error=1;
@@ -1788,7 +1788,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 			string sql = "select out_add_time from tbllogin where hid='" + Convert.ToInt32(Session["hhid"].ToString()) + "' and username=@username and login_date=@login_date";
 			command = new SqlCommand(sql,connection);
 			command.Parameters.AddWithValue("@username",Session["uname"].ToString());
-			command.Parameters.AddWithValue("@login_date",date43);
+			command.Parameters.AddWithValue("@login_date",login_date);
 			SqlDataAdapter adapter = new SqlDataAdapter(command);
 			DataSet ds = new DataSet();
 			adapter.Fill(ds);
@@ -1799,7 +1799,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 				command = new SqlCommand(sql,connection);
 				command.Parameters.AddWithValue("@out_add_time",time);
 				command.Parameters.AddWithValue("@username",Session["uname"].ToString());
-				command.Parameters.AddWithValue("@login_date",date43);
+				command.Parameters.AddWithValue("@login_date",login_date);
 				int j = Convert.ToInt32(command.ExecuteNonQuery());
 			}
 		}
@@ -1836,7 +1836,7 @@ public class hospital_booking_patient : System.Web.UI.Page, System.Web.SessionSt
 			
 
 			t = Convert.ToDateTime(command.ExecuteScalar().ToString());
-			date43 = t.ToString().Substring(0,t.ToString().IndexOf(' '));
+			login_date = t.ToString().Substring(0,t.ToString().IndexOf(' '));
 			time = t.ToString().Substring(t.ToString().IndexOf(' '));
 				
 			
