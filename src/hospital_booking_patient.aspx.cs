@@ -160,10 +160,9 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         string time = Session["time"].ToString();
         DateTime bookdt = Convert.ToDateTime(bookdate);
 
-        string book_dt = Convert.ToDateTime(bookdt.ToString()).ToShortDateString();
-        string yrs = Convert.ToDateTime(book_dt).Year.ToString();
-        string mnth1 = Convert.ToDateTime(book_dt).Month.ToString();
-        string dayss = Convert.ToDateTime(book_dt).Day.ToString();
+        string yrs = bookdt.Year.ToString();
+        string mnth1 = bookdt.Month.ToString();
+        string dayss = bookdt.Day.ToString();
         string dd;
         if (mnth1.Length == 1)
             dd = "0" + mnth1 + "/" + dayss + "/" + yrs;
@@ -211,7 +210,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         parm[14] = fees_amt;
         parm[15] = rb_s_time.Checked;  //special time
         parm[16] = rb_f_time.Checked;
-        parm[17] = Convert.ToDateTime(book_dt).ToShortTimeString();
+        parm[17] = bookdt.ToShortTimeString();
 
         int newApptnid = -1;
         List<string> arrayMessages;
@@ -427,12 +426,11 @@ public partial class hospital_booking_patient : System.Web.UI.Page
 
     protected bool chkage1(string strDate)
     {
-        string s = strDate;
         DateTime startDate = new DateTime(1850, 1, 1);
 
         try
         {
-            DateTime convertedDate = DateTime.ParseExact(s, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+            DateTime convertedDate = DateTime.ParseExact(strDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
             if (convertedDate < DateTime.Now && convertedDate > startDate)
             {
                 return true;
@@ -793,8 +791,6 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         Datagrid3.Visible = true;
         lbldoctotfees.Visible = false;
         lbldoctotfees1.Visible = false;
-        lbldoctotfees.Visible = false;
-        lbldoctotfees1.Visible = false;
         lbldoctotfees2.Visible = false;
         lbldocoptime.Text = optime;
         lbldocactvdays.Text = avldays;
@@ -1011,8 +1007,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         string purpose = Session["StrPurpose"].ToString();
         if (purpose == "Consultation")
         {
-            string docfeess = Session["StrFees"].ToString();
-            fees(docfeess);
+            fees(Session["StrFees"].ToString());
         }
 
     }
@@ -1471,7 +1466,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
     public void fees(string docfees)
     {
         string curr = objadms.Financial().Tables[0].Rows[0][0].ToString();
-        double docfees1 = Convert.ToDouble(docfees.Substring(3, docfees.Length - 3));
+        double docfees1 = Convert.ToDouble(docfees.Substring(curr.Length, docfees.Length - curr.Length));
         docfees = objcom.numFormat(docfees1.ToString(),locdbcon);
         lblfeesamt.Text = docfees;
         Session["StrFees"] = docfees;
