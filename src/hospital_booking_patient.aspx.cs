@@ -958,7 +958,7 @@ public partial class hospital_booking_patient : System.Web.UI.Page
         {
             lbl_currency2.Text = objadms.Financial().Tables[0].Rows[0][0].ToString();
             lbl_final_msg.Text = objcom.numFormat(additional_due_amt.ToString(), locdbcon);
-            lblmsg.Text = "* Jaltabex has detected that the entered patient's information is not valid. So, " + lbl_currency2.Text + " " + objcom.numFormat(additional_due_amt.ToString(),locdbcon) + " is added here. After getting it from patient's address, make him/her an " + lbl_currency2.Text + "  " + objcom.numFormat(received_amt.ToString(),locdbcon) + " paid patient";
+            lblmsg.Text = "* Jaltabex has detected that the entered patient's information is not valid. So, " + lbl_currency2.Text + " " + lbl_final_msg.Text + " is added here. After getting it from patient's address, make him/her an " + lbl_currency2.Text + "  " + objcom.numFormat(received_amt.ToString(),locdbcon) + " paid patient";
             lbl_final_msg.Visible = true;
             btn_due_clearance.Visible = true;
         }
